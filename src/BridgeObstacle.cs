@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses all of the ObstacleBase behaviour without any override.
+/// </summary>
+public class BridgeObstacle : ObstacleBase {
+	
+}

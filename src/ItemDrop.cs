@@ -1,0 +1,106 @@
+using UnityEngine;
+using PathologicalGames;
+
+/// <summary>
+/// Spawns interface copies of dropped items at the screen spot of a world position and counts
+/// collected drops.
+/// </summary>
+public class ItemDrop : MonoBehaviour
+{
+    public static ItemDrop Instance;
+
+    public SpawnPool itemPool;
+
+    public Camera sceneCamera;
+
+    public Camera uiCarema;
+
+    public Vector3 playerPlanePos;
+
+    void Start()
+    {
+        // Set in Start, so calls made before the first frame find Instance null.
+        Instance = this;
+        itemPool = PoolManager.Pools["ItemPool"];
+        playerPlanePos = new Vector3(-195,350,0);
+    }
+
+    public Transform PlaceItem(ItemDropType type, Vector3 pos)
+    {
+
+        // Projects the world point to screen pixels, then back through the interface camera so the
+        // item appears over the same spot.
+        Vector3 v = sceneCamera.WorldToScreenPoint(pos);
+        Vector3 v2 = uiCarema.ScreenToWorldPoint(v);
+        string itemType = GetItemTypeNameByType(type);
+        // A type with no prefab name gives an empty string here.
+        Transform _item = itemPool.Spawn(itemType, transform);
+        // Depth is flattened to zero and the item lifted 30 units; e.g. (10,20,5) becomes
+        // (10,50,0).
+        v2 = new Vector3(v2.x, v2.y, 0) + Vector3.up * 30;
+        _item.localPosition = v2;
+
+        return _item;
+    }
+
+    /// <summary>
+    /// Types without a case, such as Coin, change no count.
+    /// </summary>
+    public void CalculateDrop(ItemDropType type)
+    {
+        switch (type)
+        {
+            case ItemDropType.DiQiXi:
+                MonoSingletonBase<GameData>.Instance.DiQiXiConut ++;
+
+                break;
+            case ItemDropType.FengQiXi:
+                MonoSingletonBase<GameData>.Instance.FengQiXiConut ++;
+                break;
+            case ItemDropType.GuangQiXi:
+                MonoSingletonBase<GameData>.Instance.GuangQiXiConut +=1;
+                break;
+            case ItemDropType.HuoQiXi:
+                // HuoQiXi raises the GuangQiXi count as well.
+                MonoSingletonBase<GameData>.Instance.GuangQiXiConut += 1;
+                break;
+            case ItemDropType.JinQiXi:
+                MonoSingletonBase<GameData>.Instance.JinQiXiConut++;
+
+                break;
+        }
+
+
+    }
+
+    private string GetItemTypeNameByType(ItemDropType type)
+    {
+        if (type == ItemDropType.Coin)
+            return "UICoin";
+        else if (type == ItemDropType.Jewel)
+            return "UIJewel";
+        else if (type == ItemDropType.ProtectShield)
+            return "UISheild";
+        else if (type == ItemDropType.Aircraft)
+            return "UIAircraft";
+        else if (type == ItemDropType.MultipleCoin)
+            return "UIMultipleCoin";
+        else if (type == ItemDropType.MustKill)
+            return "UIMustKill";
+        else if (type == ItemDropType.Magnet)
+            return "UIMagnet";
+        else if (type == ItemDropType.HuoQiXi)
+            return "UIHuoQiXi";
+        else if (type == ItemDropType.DiQiXi)
+            return "UIDiQiXi";
+        else if (type == ItemDropType.JinQiXi)
+            return "UIJinQiXi";
+        else if (type == ItemDropType.FengQiXi)
+            return "UIFengQiXi";
+        else if (type == ItemDropType.GuangQiXi)
+            return "UIGuangQiXi";
+        else
+            return string.Empty;
+    }
+
+}

@@ -1,0 +1,403 @@
+using UnityEngine;
+
+public class PlayerUI : MonoBehaviour
+{
+	public static PlayerUI Instance;
+	
+	public ParticleSystem ProtectShieldParticle;
+	
+	public UIProgress CoinMultipleTimeProgress;
+	public UIProgress MagnetTimeProgress;
+	public UIProgress ProtectOnceTimeProgress;
+
+	public UIItemData MagnetItemData;
+	public UIItemData MultipleCoinItemData;
+	public UIItemData ShieldItemData;
+	public UIItemData MustKillItemData;
+	public UIItemData AircraftItemData;
+	public UIItemData SpecialEventSkillMagnetItemData;
+	public UIItemData SpecialEventSkillMustKillItemData;
+	
+	public GameObject SpeicalEventSkillPanel;
+	public ParticleSystem SpeicalEventSkillParticle;
+	
+	int magnetNum;
+	int multipleCoinNum;
+	int ShieldNum;
+	int MustKillNum;
+	int AircraftNum;
+
+	PlayerData.ItemType click_type;
+
+	public void Init()
+	{
+		Instance = this;
+
+		MagnetItemData.Init(PlayerData.ItemType.Magnet);
+		
+		MultipleCoinItemData.Init(PlayerData.ItemType.MultipleCoin);
+		
+		ShieldItemData.Init(PlayerData.ItemType.ProtectShield);
+		
+		MustKillItemData.Init(PlayerData.ItemType.MustKill);
+		
+		AircraftItemData.Init(PlayerData.ItemType.Aircraft);
+	}
+	
+	public void ShowSpecialEventSkill()
+	{
+		if(MonoSingletonBase<GameData>.Instance.speicalEventType == ItemType.AwardEvent)
+		{
+			SpecialEventSkillMagnetItemData.Init(PlayerData.ItemType.Magnet);
+			SpecialEventSkillMagnetItemData.gameObject.SetActive(true);
+			SpecialEventSkillMustKillItemData.gameObject.SetActive(false);
+		}
+		else
+		{
+			SpecialEventSkillMustKillItemData.Init(PlayerData.ItemType.MustKill);
+			SpecialEventSkillMustKillItemData.gameObject.SetActive(true);
+			SpecialEventSkillMagnetItemData.gameObject.SetActive(false);
+		}
+		
+		SpeicalEventSkillPanel.SetActive(true);
+		SpeicalEventSkillParticle.gameObject.SetActive(true);
+		SpeicalEventSkillParticle.Play();
+		
+		MonoSingletonBase<GameData>.Instance.StartCoroutine(MonoSingletonBase<GameData>.Instance.HideSpecialEventSkillPannel(6));
+	}
+	
+	public void HideSpecialEventSkill()
+	{
+		SpeicalEventSkillPanel.SetActive(false);
+		SpeicalEventSkillParticle.gameObject.SetActive(false);
+		SpeicalEventSkillParticle.Stop();
+	}
+
+	void PauseOnClick ()
+	{
+		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+		PauseBox.Instance.Show();
+	}
+
+	void UseSpecialItemMagnetOnClick()
+	{
+		UseMagnetOnClick();
+		
+		CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.SpecialEventUseItem, "使用道具", "Magnet");
+	}
+	
+	void UseMagnetOnClick ()
+	{
+		if(MonoSingletonBase<GameData>.Instance.curPlayerState == PlayerState.Enlarge)
+		{
+			return;
+		}
+		
+		if(SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+		{
+			return;
+		}
+		
+		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		{
+			return;
+		}
+		
+		if(SpecialEventSkillMagnetItemData.gameObject.activeInHierarchy)
+		{
+			HideSpecialEventSkill();
+		}
+
+		magnetNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Magnet);
+		if(magnetNum <= 0)
+		{
+			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(7));
+			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(BuySkillData.Instance.GetBuyType(7));
+			if(iAmountData >= iNeedAmountJewelToBuy)
+			{
+				SingletonBase<PlayerData>.Instance.ReduceItemNum(BuySkillData.Instance.GetBuyType(7), iNeedAmountJewelToBuy);
+			}
+			else
+			{
+				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameGiftBox.Instance.Show((PlayerData.ItemType)(int)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(7)),true);
+				click_type = PlayerData.ItemType.Magnet;
+				return;
+			}
+		}
+		else
+		{
+			magnetNum -= 1;
+			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.Magnet, magnetNum);
+			
+			if(!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+			{
+				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.UseMagnet, "寻宝模式中每一关主动使用磁铁的情况.", "Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+			}
+		}
+		
+		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+		
+		PlayerController.Instance.StartMagnetCheck(GameData.MagnetUseTime);
+		
+		int costOfJewel = int.Parse(BuySkillData.Instance.GetCost(7));
+		CollectInfoEvent.Instance.buy("citie", 1, costOfJewel);
+		CollectInfoEvent.Instance.use("citie", 1, costOfJewel);
+	}
+
+	void UseShieldOnClick ()
+	{
+		if(MonoSingletonBase<GameData>.Instance.curPlayerState == PlayerState.Enlarge)
+		{
+			return;
+		}
+		
+		if(SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+		{
+			return;
+		}
+		
+		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		{
+			return;
+		}
+		
+		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+		
+		ProtectShieldBox.Instance.Show();
+	}
+	
+	void UseSpecialItemMustKillOnClick()
+	{
+		UseMustKillOnClick();
+		
+		CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.SpecialEventUseItem, "使用道具", "MustKill");
+	}
+	
+	void UseMustKillOnClick ()
+	{
+		if(MonoSingletonBase<GameData>.Instance.curPlayerState == PlayerState.Enlarge)
+		{
+			return;
+		}
+		if(MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Fly || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.PreFly || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.SpringJump)
+		{
+			return;
+		}
+
+		if(SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+		{
+			return;
+		}
+		
+		if( MonoSingletonBase<GameData>.Instance.IsDead)
+		{
+			return;
+		}
+		
+		if(SpecialEventSkillMustKillItemData.gameObject.activeInHierarchy)
+		{
+			HideSpecialEventSkill();
+		}
+
+		MustKillNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.MustKill);
+		if(MustKillNum <= 0)
+		{
+			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(6));
+			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(BuySkillData.Instance.GetBuyType(6));
+			if(iAmountData >= iNeedAmountJewelToBuy)
+			{
+				SingletonBase<PlayerData>.Instance.ReduceItemNum(BuySkillData.Instance.GetBuyType(6), iNeedAmountJewelToBuy);
+			}
+			else
+			{
+				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameGiftBox.Instance.Show((PlayerData.ItemType)(int)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(6)),true);
+				click_type = PlayerData.ItemType.MustKill;
+				return;
+			}			
+		}
+		else
+		{
+			MustKillNum -= 1;
+			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.MustKill, MustKillNum);
+			
+			if(!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+			{
+				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.UseMustKill, "寻宝模式中每一关主动使用必杀的情况.", "Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+			}
+		}
+
+		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+
+		PlayerController.Instance.StartMustKillSkill(GameData.MustKillDistance);
+		
+		int costOfJewel = int.Parse(BuySkillData.Instance.GetCost(6));
+		CollectInfoEvent.Instance.buy("dazhao", 1, costOfJewel);
+		CollectInfoEvent.Instance.use("dazhao", 1, costOfJewel);
+	}
+
+	void UseMultipleCoinOnClick ()
+	{
+		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		{
+			return;
+		}
+		
+
+		multipleCoinNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.MultipleCoin);
+		if(multipleCoinNum <= 0)
+		{
+			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(5));
+			
+			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel);
+			if(iAmountData >= iNeedAmountJewelToBuy)
+			{
+				SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, iNeedAmountJewelToBuy);
+			}
+			else
+			{
+				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameGiftBox.Instance.Show(PlayerData.ItemType.Jewel,true);
+				click_type = PlayerData.ItemType.MultipleCoin;
+				return;
+			}
+			
+		}
+		else
+		{
+			multipleCoinNum -= 1;
+			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.MultipleCoin, multipleCoinNum);
+		}
+		
+		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+
+		PlayerController.Instance.StartMultipleCoin(GameData.MultipleCoinUseTime);
+		
+		MultipleCoinItemData.gameObject.SetActive(false);
+		
+		CollectInfoEvent.Instance.buy("MultipleCoin", 1, int.Parse(BuySkillData.Instance.GetCost(5)));
+		CollectInfoEvent.Instance.use("MultipleCoin", 1, int.Parse(BuySkillData.Instance.GetCost(5)));
+	}
+
+	void UseAircraftOnClick ()
+	{
+		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		{
+			return;
+		}
+		
+		AircraftNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Aircraft);
+		if(AircraftNum <= 0)
+		{
+			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(4));
+			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel);
+			if(iAmountData >= iNeedAmountJewelToBuy)
+			{
+				SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, iNeedAmountJewelToBuy);
+			}
+			else
+			{
+				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameGiftBox.Instance.Show(PlayerData.ItemType.Jewel,true);
+				click_type = PlayerData.ItemType.Aircraft;
+				return;
+			}	
+			
+		}
+		else
+		{
+			AircraftNum -= 1;
+			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.Aircraft, AircraftNum);
+		}
+		
+		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+
+		PlayerController.Instance.StartFly(GameData.AircraftTime);
+		
+		AircraftItemData.gameObject.SetActive(false);
+		
+		CollectInfoEvent.Instance.buy("Aircraft", 1, int.Parse(BuySkillData.Instance.GetCost(4)));
+		CollectInfoEvent.Instance.use("Aircraft", 1, int.Parse(BuySkillData.Instance.GetCost(4)));
+	}
+	
+	public void BuyPropsCallBack(string result)
+	{
+		MonoSingletonBase<GameData>.Instance.IsPause = false;
+		if(result.CompareTo("Success") == 0)
+		{
+			switch(click_type)
+			{
+				case PlayerData.ItemType.Aircraft:
+					UseAircraftOnClick();
+					break;
+				case PlayerData.ItemType.Magnet:
+					UseMagnetOnClick();
+					break;
+				case PlayerData.ItemType.MultipleCoin:
+					UseMultipleCoinOnClick();
+					break;
+				case PlayerData.ItemType.MustKill:
+					UseMustKillOnClick();
+					break;
+				case PlayerData.ItemType.ProtectShield:
+					UseShieldOnClick();
+					break;
+			}
+		}
+		else
+		{
+			Debug.Log("Buy Jewel Fail!");
+		}
+	}
+
+	void OnEnable ()
+	{
+		SingletonBase<PlayerData>.Instance.MagnetChangeEvent += MagnetChange;
+		SingletonBase<PlayerData>.Instance.MultipleCoinChangeEvent += MultipleChange;
+		SingletonBase<PlayerData>.Instance.SheildChangeEvent += SheildChange;
+		SingletonBase<PlayerData>.Instance.MustKillChangeEvent += MustKillChange;
+		SingletonBase<PlayerData>.Instance.AircraftChangeEvent += AircraftChange;
+	}
+	
+	void OnDisable()
+	{
+		SingletonBase<PlayerData>.Instance.MagnetChangeEvent -= MagnetChange;
+		SingletonBase<PlayerData>.Instance.MultipleCoinChangeEvent -= MultipleChange;
+		SingletonBase<PlayerData>.Instance.SheildChangeEvent -= SheildChange;
+		SingletonBase<PlayerData>.Instance.MustKillChangeEvent -= MustKillChange;
+		SingletonBase<PlayerData>.Instance.AircraftChangeEvent -= AircraftChange;
+	}
+	
+	void MagnetChange(int magnet)
+	{
+		Instance.MagnetItemData.SetNumberText(magnet);
+		Instance.SpecialEventSkillMagnetItemData.SetNumberText(magnet);
+	}
+	
+	void MultipleChange(int multipleCoin)
+	{
+		Instance.MultipleCoinItemData.SetNumberText(multipleCoin);
+	}
+	
+	void SheildChange(int sheild)
+	{
+		Instance.ShieldItemData.SetNumberText(sheild);
+		
+		if(sheild > 0 && MonoSingletonBase<GameData>.Instance.isStartRun && !MonoSingletonBase<GameData>.Instance.IsGameEnd && !PlayerController.Instance.CheckProtectShield())
+		{
+			PlayerController.Instance.ShowProtectShield(GameData.ProtectShieldTime * MonoSingletonBase<GameData>.Instance.ProtectShieldTimeAddPercent);
+		}
+	}
+	
+	void MustKillChange(int mustkill)
+	{
+		Instance.MustKillItemData.SetNumberText(mustkill);
+		Instance.SpecialEventSkillMustKillItemData.SetNumberText(mustkill);
+	}
+	
+	void AircraftChange(int aircraft)
+	{
+		Instance.AircraftItemData.SetNumberText(aircraft);
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SpeciaEvents : PropsBase 
+{
+    public SpeciaEvents()
+        : base()
+    {
+        
+    }
+
+    /// <summary>
+    /// Pickup only shows the special-event text for this item's type.
+    /// </summary>
+    public override void GetItem()
+    {
+        TipPoolManager.Instance.ShowSpecialEventsText(itemType);
+    }
+}
