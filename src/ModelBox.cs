@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// The menu's hero box: ModelInfo for the selected hero with the money bar above it, the upgrade
+/// part in its place when the hero is upgraded, and the family pack button (aoteJiazhu) while some
+/// heroes are not owned yet.
+/// </summary>
+public class ModelBox : UIBoxBase
+{
+    public static ModelBox Instance;
+
+    public ModelInfo modelInfo;
+    public UpgradePart upgradePart;
+    public MoneyBox moneyBox;
+    public Transform aoteJiazhu;
+
+    public override void Init()
+    {
+        Instance = this;
+    }
+
+    public override void Show()
+    {
+        gameObject.SetActive(true);
+        upgradePart.gameObject.SetActive(false);
+        modelInfo.gameObject.SetActive(true);
+        modelInfo.Init(SingletonBase<PlayerData>.Instance.GetSelectedModel());
+        moneyBox.Show(Back);
+        aoteJiazhu.gameObject.SetActive((ModelData.Instance.GetDataRow() / 5) > SingletonBase<PlayerData>.Instance.GetModelState().Length
+            && SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayType.AoteFamily));
+    }
+
+    public override void Hide()
+    {
+        gameObject.SetActive(false);
+        UIController.Instance.Hide(UIBoxType.ModelBox);
+    }
+
+    /// <summary>
+    /// From the upgrade part back to the hero's info, else the box closes.
+    /// </summary>
+    public override void Back()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        if (upgradePart.gameObject.activeSelf)
+        {
+            upgradePart.gameObject.SetActive(false);
+            modelInfo.gameObject.SetActive(true);
+            modelInfo.Init(SingletonBase<PlayerData>.Instance.GetSelectedModel());
+            return;
+        }
+        Hide();
+    }
+
+    public void ChangeToUpgradePart()
+    {
+        modelInfo.gameObject.SetActive(false);
+        upgradePart.gameObject.SetActive(true);
+    }
+}

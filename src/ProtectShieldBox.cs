@@ -1,0 +1,57 @@
+using UnityEngine;
+
+/// <summary>
+/// The shield button's window. An owned shield is used at once; with none, the run pauses and
+/// the window offers one for BuySkillData skill 3's price, short money opening the gift box.
+/// A bought shield starts through PlayerUI's shield count handler.
+/// </summary>
+public class ProtectShieldBox : MonoBehaviour
+{
+	public static ProtectShieldBox Instance;
+
+	public EasyFontTextMesh costText;
+
+	private readonly int shieldSkillId = 3;
+
+	public void Init()
+	{
+		Instance = this;
+	}
+
+	public void Show()
+	{
+		if (SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.ProtectShield) > 0)
+		{
+			PlayerController.Instance.ShowProtectShield(GameData.ProtectShieldTime * MonoSingletonBase<GameData>.Instance.ProtectShieldTimeAddPercent);
+			return;
+		}
+		MonoSingletonBase<GameData>.Instance.IsPause = true;
+		costText.text = BuySkillData.Instance.GetCost(shieldSkillId);
+		gameObject.SetActive(true);
+	}
+
+	void BuyOnClick()
+	{
+		int cost = int.Parse(BuySkillData.Instance.GetCost(shieldSkillId));
+		string buyType = BuySkillData.Instance.GetBuyType(shieldSkillId);
+		if (SingletonBase<PlayerData>.Instance.GetItemNum(buyType) < cost)
+		{
+			GiftBox.Instance.Show((PlayerData.ItemType)System.Enum.Parse(typeof(PlayerData.ItemType), buyType), false);
+			return;
+		}
+		SingletonBase<PlayerData>.Instance.ReduceItemNum(buyType, cost);
+		Hide();
+		SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.ProtectShield, 1);
+	}
+
+	void CloseOnClick()
+	{
+		Hide();
+	}
+
+	void Hide()
+	{
+		gameObject.SetActive(false);
+		MonoSingletonBase<GameData>.Instance.IsPause = false;
+	}
+}
