@@ -24,7 +24,14 @@ public static class ConsoleHost
                 continue;
             }
             Console.WriteLine("> " + line);
-            Run(line);
+            try
+            {
+                Run(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine((e.InnerException ?? e).Message);
+            }
         }
     }
 
@@ -97,12 +104,20 @@ public static class ConsoleHost
     /// <summary>
     /// A public call on the first script of the object that has the method; the words are
     /// converted to the parameter types, an object path standing for a script or transform.
+    /// A public field or property of that name is printed instead.
     /// </summary>
     public static object Call(Transform target, string method, string[] words)
     {
         foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public);
+            FieldInfo f = script.GetType().GetField(method);
+            PropertyInfo p = script.GetType().GetProperty(method);
+            if (m == null && (f != null || p != null))
+            {
+                Console.WriteLine(f != null ? f.GetValue(script) : p.GetValue(script));
+                return null;
+            }
             if (m == null)
             {
                 continue;

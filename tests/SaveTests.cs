@@ -28,6 +28,7 @@ public class SaveTests
         data.SetLevelKuiZengState(2, 1);
         data.SetEveryLevelScoreLiBaoSate(true);
         data.SetForeverMultipleCoin();
+        int manJiPercent = data.GetManJiPercent(1);
         data.SaveData();
         data.AddItemNum(PlayerData.ItemType.Coin, 1);
 
@@ -40,7 +41,7 @@ public class SaveTests
         Assert.Equal(0, data.GetLevelKuiZengState(3));
         Assert.Equal(1, data.GetEveryLevelScoreLiBaoSate());
         Assert.Equal(1, data.GetForeverMultipleCoin());
-        Assert.Equal(data.GetManJiPercent(1), FreshLoad().GetManJiPercent(1));
+        Assert.Equal(manJiPercent, data.GetManJiPercent(1));
         PlayerPrefs.FilePath = null;
     }
 

@@ -1,0 +1,158 @@
+using UnityEngine;
+using Xunit;
+
+public class HudTests
+{
+    private static GameData Data
+    {
+        get { return MonoSingletonBase<GameData>.Instance; }
+    }
+
+    private static GameObject Find(string path)
+    {
+        return EngineHost.Find(path).gameObject;
+    }
+
+    private static string Text(string path)
+    {
+        EasyFontTextMesh easy = Find(path).GetComponent<EasyFontTextMesh>();
+        return easy != null ? easy.text : Find(path).GetComponent<tk2dTextMesh>().text;
+    }
+
+    private static void Click(string path, string handler)
+    {
+        Find(path).SendMessage(handler);
+    }
+
+    /// <summary>
+    /// Job 5: hearts, energy bar and score follow GameData; the reward tip, the prompt arrow and
+    /// the UI drop do their part.
+    /// </summary>
+    [Fact]
+    public void HudFollowsTheRun()
+    {
+        Run.Open("PlayGameScene");
+        Assert.True(Find("UI/PlayerInfo/hpFront/Heart3").activeSelf);
+        Assert.False(Find("UI/PlayerInfo/hpFront/Heart4").activeSelf);
+        Data.PlayerHP = 1;
+        Assert.False(Find("UI/PlayerInfo/hpFront/Heart2").activeSelf);
+        Data.CurEnergyNum = 50;
+        Assert.Equal(0.5f, Find("UI/PlayerInfo/getEnergyFront").GetComponent<tk2dClippedSprite>().ClipRect.width);
+        EngineHost.Wait(1f);
+        Assert.Equal(((int)Data.ScoreCount).ToString(), Text("UI/Score"));
+
+        ConsoleHost.Call(EngineHost.Find("TipPool/ItemParticle"), "PlayParticle", new[] { "Power", "10", "TipPool" });
+        EngineHost.Wait(0.2f);
+        Assert.Equal("+10", Text("TipPool/TipItem001/energyTipsText/energyNumText"));
+        Assert.True(Find("TipPool/TipsChongNeng001").activeSelf);
+        EngineHost.Wait(2f);
+        Assert.False(Find("TipPool/TipItem001").activeSelf);
+        Assert.False(Find("TipPool/ItemParticle").activeSelf);
+
+        Transform coin = MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList[0].GetComponent<ItemGroup>().itemList[0];
+        Find("ArrowPool/ArrowEffect").GetComponent<ArrowEffect>().FollowTarget(coin, new Vector3(0, 2, 0));
+        EngineHost.Step();
+        Assert.Equal(coin.position + new Vector3(0, 2, 0), EngineHost.Find("ArrowPool/ArrowEffect").localPosition);
+        EngineHost.Wait(2.1f);
+        Assert.False(Find("ArrowPool/ArrowEffect").activeSelf);
+
+        Transform drop = ItemDrop.Instance.PlaceItem(ItemDropType.Coin, new Vector3(1, 0, 0));
+        Assert.Equal(EngineHost.Find("UI/ItemDrop"), drop.parent);
+        Assert.Equal("UICoin001", drop.name);
+        Assert.Equal(0f, drop.localPosition.z);
+        ItemDrop.Instance.CalculateDrop(ItemDropType.JinQiXi);
+        ItemDrop.Instance.CalculateDrop(ItemDropType.Coin);
+        Assert.Equal(1, Data.JinQiXiConut);
+        Run.NoErrors();
+    }
+
+    /// <summary>
+    /// The endless mode shows 500 m, 1000 m, 2000 m and then every 2000 m, each adding 2 to the
+    /// speed until maxRunSpeed; the level mode shows none.
+    /// </summary>
+    [Fact]
+    public void DistanceTargetsRaiseTheSpeedUpToTheCap()
+    {
+        Run.Open("PlayGameScene", "GameMode", "WuJin");
+        Data.RunDistance = 499;
+        Assert.Equal(string.Empty, Text("UI/RunDistance"));
+        Data.RunDistance = 500;
+        Assert.Equal("500m", Text("UI/RunDistance"));
+        Assert.Equal(22f, Data.runSpeed);
+        Data.RunDistance = 1000;
+        Data.RunDistance = 2000;
+        Assert.Equal("2000m", Text("UI/RunDistance"));
+        Data.runSpeed = Data.maxRunSpeed;
+        Data.RunDistance = 4000;
+        Assert.Equal("4000m", Text("UI/RunDistance"));
+        Assert.Equal(40f, Data.runSpeed);
+
+        Run.Open("PlayGameScene");
+        Data.RunDistance = 500;
+        Assert.Equal(string.Empty, Text("UI/RunDistance"));
+        Assert.Equal(20f, Data.runSpeed);
+    }
+
+    /// <summary>
+    /// Job 6: an owned prop is used and its count drops, with none it is bought with jewels, with
+    /// too few jewels the run pauses and the gift box opens, and closing it lets the run go on;
+    /// a paid pack (a test's own success) buys the prop after all.
+    /// </summary>
+    [Fact]
+    public void PropsBarUsesBuysOrOffers()
+    {
+        Run.Open("PlayGameScene");
+        Click("UI/PlayerUI", "UseMagnetOnClick");
+        Assert.Equal("0", Text("UI/PlayerUI/MagnetItemData/numberText"));
+        Click("UI/PlayerUI", "UseMagnetOnClick");
+        Assert.Equal(14, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+        PlayerData.Instance.SetItemNum(PlayerData.ItemType.Jewel, 5);
+
+        Click("UI/PlayerUI", "UseMustKillOnClick");
+        Assert.False(Data.IsPause);
+        Click("UI/PlayerUI", "UseMustKillOnClick");
+        Assert.True(Data.IsPause);
+        Assert.True(Find("UI/GameGiftBox").activeSelf);
+        Assert.Equal("钻石礼包", Text("UI/GameGiftBox/NameText"));
+        Click("UI/GameGiftBox", "BuyOnClick");
+        Assert.Equal(5, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+        Click("UI/GameGiftBox", "CloseOnClick");
+        Assert.False(Data.IsPause);
+        Assert.False(Find("UI/GameGiftBox").activeSelf);
+
+        Click("UI/PlayerUI", "UseMustKillOnClick");
+        PayBuild.PayBuildPayManage.answerSuccessForTest = true;
+        Click("UI/GameGiftBox", "BuyOnClick");
+        Assert.False(Data.IsPause);
+        Assert.Equal(5 + 120 - 12, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+        Click("UI/PlayerUI", "UseAircraftOnClick");
+        Assert.Equal(PlayerState.Fly, Data.CurPlayerState);
+        Run.NoErrors();
+    }
+
+    /// <summary>
+    /// The special-event skill panel hides 6 s after it shows; the pause button stops the run
+    /// and going on counts down before the run moves again.
+    /// </summary>
+    [Fact]
+    public void SkillPanelHidesAndPauseResumes()
+    {
+        Run.Open("PlayGameScene");
+        PlayerUI.Instance.ShowSpecialEventSkill();
+        Assert.True(Find("UI/PlayerUI/SpeicalEventSkillPanel").activeSelf);
+        EngineHost.Wait(6.1f);
+        Assert.False(Find("UI/PlayerUI/SpeicalEventSkillPanel").activeSelf);
+
+        Click("UI/PlayerUI", "PauseOnClick");
+        Assert.True(Data.IsPause);
+        float distance = Data.RunDistance;
+        EngineHost.Wait(1f);
+        Assert.Equal(distance, Data.RunDistance);
+        PauseBox.Instance.ContinueOnClick();
+        EngineHost.Wait(2.5f);
+        Assert.True(Data.IsPause);
+        EngineHost.Wait(0.5f);
+        Assert.False(Data.IsPause);
+        Run.NoErrors();
+    }
+}
