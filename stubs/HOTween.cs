@@ -191,7 +191,7 @@ namespace Holoville.HOTween
             foreach (Tweener tween in tweens.ToArray())
             {
                 UnityEngine.Object unityTarget = tween.target as UnityEngine.Object;
-                if (!tweens.Contains(tween) || (unityTarget != null && !unityTarget))
+                if (!tweens.Contains(tween) || ((object)unityTarget != null && !unityTarget))
                 {
                     tweens.Remove(tween);
                     continue;

@@ -16,7 +16,30 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o)
         {
-            return o != null && !o.destroyed;
+            return (object)o != null && !o.destroyed;
+        }
+
+        /// <summary>As in Unity, a destroyed object equals null.</summary>
+        public static bool operator ==(Object x, Object y)
+        {
+            bool xNull = !x;
+            bool yNull = !y;
+            return xNull || yNull ? xNull && yNull : ReferenceEquals(x, y);
+        }
+
+        public static bool operator !=(Object x, Object y)
+        {
+            return !(x == y);
+        }
+
+        public override bool Equals(object other)
+        {
+            return ReferenceEquals(this, other);
+        }
+
+        public override int GetHashCode()
+        {
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
         public static Object Instantiate(Object original)
