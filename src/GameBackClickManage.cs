@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The back key in the run. CurShowType names what shows; the key goes to that window's back or
 /// hide, and in the run itself it opens the pause box. AndroidBackKeyEnable turns the key off
-/// while a countdown or an effect plays.
+/// while a countdown or an effect plays. The menu's windows that set CurShowType too leave the
+/// key to UIController there.
 /// </summary>
 public class GameBackClickManage : MonoSingletonBase<GameBackClickManage>
 {
@@ -30,7 +31,7 @@ public class GameBackClickManage : MonoSingletonBase<GameBackClickManage>
 
 	void Update()
 	{
-		if (!AndroidBackKeyEnable || !Input.GetKeyDown(KeyCode.Escape))
+		if (!AndroidBackKeyEnable || !Input.GetKeyDown(KeyCode.Escape) || Application.loadedLevelName.CompareTo("PlayGameScene") != 0)
 		{
 			return;
 		}
