@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 using System.Collections;
 
 /// <summary>
@@ -8,13 +9,11 @@ using System.Collections;
 /// </summary>
 public class GameData : MonoSingletonBase<GameData>
 {
-	public delegate void GameDataChangeHandler<T>(T value);
-
-	public event GameDataChangeHandler<float> PlayerHPEvent;
-	public event GameDataChangeHandler<float> PlayerEnergyEvent;
-	public event GameDataChangeHandler<float> RunDistanceEvent;
-	public event GameDataChangeHandler<float> ScoreCountEvent;
-	public event GameDataChangeHandler<PlayerState> PlayerStateChangeEvent;
+	public event Action<float> PlayerHPEvent;
+	public event Action<float> PlayerEnergyEvent;
+	public event Action<float> RunDistanceEvent;
+	public event Action<float> ScoreCountEvent;
+	public event Action<PlayerState> PlayerStateChangeEvent;
 
 	public static float MagnetUseTime = 10f;
 	public static float MultipleCoinUseTime = 15f;

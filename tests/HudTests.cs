@@ -1,29 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class HudTests
 {
-    private static GameData Data
-    {
-        get { return MonoSingletonBase<GameData>.Instance; }
-    }
-
-    private static GameObject Find(string path)
-    {
-        return EngineHost.Find(path).gameObject;
-    }
-
-    private static string Text(string path)
-    {
-        EasyFontTextMesh easy = Find(path).GetComponent<EasyFontTextMesh>();
-        return easy != null ? easy.text : Find(path).GetComponent<tk2dTextMesh>().text;
-    }
-
-    private static void Click(string path, string handler)
-    {
-        Find(path).SendMessage(handler);
-    }
-
     /// <summary>
     /// Job 5: hearts, energy bar and score follow GameData; the reward tip, the prompt arrow and
     /// the UI drop do their part.

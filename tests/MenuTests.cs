@@ -1,35 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class MenuTests
 {
-    private static PlayerData Save
-    {
-        get { return PlayerData.Instance; }
-    }
-
-    private static GameObject Find(string path)
-    {
-        return EngineHost.Find(path).gameObject;
-    }
-
-    private static string Text(string path)
-    {
-        EasyFontTextMesh easy = Find(path).GetComponent<EasyFontTextMesh>();
-        return easy != null ? easy.text : Find(path).GetComponent<tk2dTextMesh>().text;
-    }
-
-    private static void Click(string path, string handler)
-    {
-        Find(path).SendMessage(handler);
-    }
-
-    private static void Key()
-    {
-        EngineHost.PressKey(KeyCode.Escape);
-        EngineHost.Step();
-    }
-
     private static ModelInfo Info
     {
         get { return Find("UI/ModelBox/modelInfo").GetComponent<ModelInfo>(); }

@@ -23,15 +23,21 @@ public static class Run
         {
             PlayerPrefs.SetString(prefs[i], prefs[i + 1]);
         }
-        foreach (Type t in new[] { typeof(SingletonBase<PlayerData>), typeof(SingletonBase<PlatformSetting>) })
-        {
-            t.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        }
+        Forget(typeof(SingletonBase<PlayerData>));
+        Forget(typeof(SingletonBase<PlatformSetting>));
         PayBuild.PayBuildPayManage.answerSuccessForTest = false;
         ConsoleHost.Setup();
         EngineHost.Errors.Clear();
         EngineHost.LoadScene(scene);
         EngineHost.Step();
+    }
+
+    /// <summary>
+    /// Drops a plain singleton, so the next Instance is made anew.
+    /// </summary>
+    public static void Forget(Type singleton)
+    {
+        singleton.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     }
 
     /// <summary>
@@ -56,5 +62,43 @@ public static class Run
     public static void NoErrors()
     {
         Assert.Empty(EngineHost.Errors);
+    }
+
+    public static PlayerData Save
+    {
+        get { return PlayerData.Instance; }
+    }
+
+    public static GameData Data
+    {
+        get { return MonoSingletonBase<GameData>.Instance; }
+    }
+
+    public static GameObject Find(string path)
+    {
+        return EngineHost.Find(path).gameObject;
+    }
+
+    public static string Text(string path)
+    {
+        EasyFontTextMesh easy = Find(path).GetComponent<EasyFontTextMesh>();
+        return easy != null ? easy.text : Find(path).GetComponent<tk2dTextMesh>().text;
+    }
+
+    /// <summary>
+    /// A tap, as the host's click delivers it.
+    /// </summary>
+    public static void Click(string path, string handler)
+    {
+        Find(path).SendMessage(handler);
+    }
+
+    /// <summary>
+    /// The back key for one frame.
+    /// </summary>
+    public static void Key()
+    {
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Step();
     }
 }

@@ -1,19 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class RunTests
 {
-    private static Transform Find(string path)
-    {
-        return EngineHost.Find(path);
-    }
-
-    private static void Touch(string path)
-    {
-        ConsoleHost.Touch(Find(path));
-    }
-
     private static List<int> GroupIds()
     {
         return MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList.ConvertAll(t => t.GetComponent<ItemGroup>().itemGroupId);
@@ -41,12 +32,12 @@ public class RunTests
         Transform group = MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList[0];
         Assert.Equal(new Vector3(0, 0, 40), group.localPosition);
         Assert.Equal(6, group.GetComponent<ItemGroup>().itemList.Count);
-        Assert.Equal(4, Find("CreateRoadManage").childCount);
+        Assert.Equal(4, EngineHost.Find("CreateRoadManage").childCount);
 
         LeaveFirstGroup();
         Assert.Equal(new List<int> { 2010102 }, GroupIds());
         Assert.False(group.gameObject.activeSelf);
-        Assert.Equal(Find("ItemPool"), group.parent);
+        Assert.Equal(EngineHost.Find("ItemPool"), group.parent);
         Run.NoErrors();
     }
 
@@ -87,17 +78,12 @@ public class RunTests
         Assert.False(MonoSingletonBase<GameData>.Instance.isWin);
         EngineHost.Wait(1f);
         Assert.True(MonoSingletonBase<GameData>.Instance.isWin);
-        Transform road = Find("CreateItemGroupManage");
+        Transform road = EngineHost.Find("CreateItemGroupManage");
         Assert.Equal(1, road.childCount);
         Assert.Equal(1, road.GetChild(0).GetComponent<ItemGroup>().itemGroupId);
         EngineHost.Wait(2f);
-        Assert.True(Find("UI/ScoreBox").gameObject.activeSelf);
+        Assert.True(Find("UI/ScoreBox").activeSelf);
         Run.NoErrors();
-    }
-
-    private static GameData Data
-    {
-        get { return MonoSingletonBase<GameData>.Instance; }
     }
 
     private static ItemBase FirstItem(string name)
@@ -134,7 +120,7 @@ public class RunTests
         Assert.Equal(1f, Data.CollectCoin);
         Touch(FirstItem("CommonObstacle"));
         Assert.Equal(2f, Data.PlayerHP);
-        Assert.True(Find("UI/HurtEffect/leftSprite").gameObject.activeSelf);
+        Assert.True(Find("UI/HurtEffect/leftSprite").activeSelf);
 
         LeaveFirstGroup();
         PlayerController.Instance.StartMagnetCheck(10);
@@ -216,7 +202,7 @@ public class RunTests
             Touch(obstacle);
         }
         Assert.True(Data.IsDead);
-        Assert.True(Find("UI/ScoreBox").gameObject.activeSelf);
+        Assert.True(Find("UI/ScoreBox").activeSelf);
         Run.NoErrors();
     }
 

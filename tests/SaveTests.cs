@@ -8,7 +8,7 @@ public class SaveTests
     private static PlayerData FreshLoad()
     {
         PlayerPrefs.Reload();
-        typeof(SingletonBase<PlayerData>).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        Run.Forget(typeof(SingletonBase<PlayerData>));
         return PlayerData.Instance;
     }
 

@@ -1,40 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Run;
 
 public class WindowTests
 {
-    private static GameData Data
-    {
-        get { return MonoSingletonBase<GameData>.Instance; }
-    }
-
-    private static PlayerData Save
-    {
-        get { return PlayerData.Instance; }
-    }
-
-    private static GameObject Find(string path)
-    {
-        return EngineHost.Find(path).gameObject;
-    }
-
-    private static string Text(string path)
-    {
-        EasyFontTextMesh easy = Find(path).GetComponent<EasyFontTextMesh>();
-        return easy != null ? easy.text : Find(path).GetComponent<tk2dTextMesh>().text;
-    }
-
-    private static void Click(string path, string handler)
-    {
-        Find(path).SendMessage(handler);
-    }
-
-    private static void Key()
-    {
-        EngineHost.PressKey(KeyCode.Escape);
-        EngineHost.Step();
-    }
-
     /// <summary>
     /// Job 7: the shop lists ShopData's six packs; a buy opens the SureBox, and the pay ends
     /// unpaid with nothing granted. A test's own success grants the buy and the gift counts.
