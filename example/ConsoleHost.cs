@@ -33,6 +33,7 @@ public static class ConsoleHost
                 Console.WriteLine((e.InnerException ?? e).Message);
             }
         }
+        PlayerPrefs.Save();
     }
 
     /// <summary>

@@ -10,12 +10,12 @@ public class MissionState : MonoSingletonBase<MissionState>
 	private float showScoreDelay = 2f;
 
 	/// <summary>
-	/// Wins the level: the road is cleared for the win group, then the score box shows.
+	/// Wins the level once: the road is cleared for the win group, then the score box shows.
 	/// </summary>
 	public IEnumerator DelayCheckWin()
 	{
 		yield return new WaitForSeconds(checkWinDelay);
-		if (MonoSingletonBase<GameData>.Instance.IsDead)
+		if (MonoSingletonBase<GameData>.Instance.IsDead || MonoSingletonBase<GameData>.Instance.isWin)
 		{
 			yield break;
 		}
