@@ -42,18 +42,14 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
+        /// <summary>Puts a copy of a prefab (a GameObject tree) into the scene.</summary>
         public static Object Instantiate(Object original)
         {
-            GameObject go = original as GameObject;
-            if (go == null)
-            {
-                go = ((Component)original).gameObject;
-            }
-            GameObject copy = GameObject.Copy(go);
+            GameObject copy = GameObject.Copy((GameObject)original);
             copy.inScene = true;
             Scene.roots.Add(copy);
             copy.Refresh();
-            return original is GameObject ? (Object)copy : copy.GetComponent(original.GetType());
+            return copy;
         }
 
         public static void Destroy(Object o)
@@ -187,10 +183,6 @@ namespace UnityEngine
         private Transform tran;
         public int layer;
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, true)
         {

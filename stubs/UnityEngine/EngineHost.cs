@@ -109,11 +109,6 @@ namespace UnityEngine
             return Scene.Resolve(path, false);
         }
 
-        public static List<GameObject> Roots()
-        {
-            return new List<GameObject>(Scene.roots);
-        }
-
         internal static void Guard(Action action)
         {
             try
