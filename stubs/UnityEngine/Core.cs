@@ -42,6 +42,11 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
+        public override string ToString()
+        {
+            return name + " (" + GetType().FullName + ")";
+        }
+
         /// <summary>Puts a copy of a prefab (a GameObject tree) into the scene.</summary>
         public static Object Instantiate(Object original)
         {
