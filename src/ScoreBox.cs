@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The end of a run: credits the coins collected, shows score and coins, and offers the
-/// end-of-level pack first. Its buttons wait until the pack is done (payBoxHide).
+/// end-of-level pack first. Its buttons wait until the pack is done (payBoxHide); back goes to
+/// the menu.
 /// </summary>
 public class ScoreBox : MonoBehaviour
 {
@@ -42,9 +43,15 @@ public class ScoreBox : MonoBehaviour
 
 	void Update()
 	{
-		if (payBoxHide && !buttons.activeSelf)
+		if (!payBoxHide)
 		{
-			buttons.SetActive(true);
+			return;
+		}
+		buttons.SetActive(true);
+		// Once the pack is done and nothing else shows, the back key is the score box's.
+		if (GameBackClickManage.Instance.CurShowType == GameBackClickManage.ShowType.Null)
+		{
+			GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ScoreBox;
 		}
 	}
 
@@ -56,11 +63,5 @@ public class ScoreBox : MonoBehaviour
 		}
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
 		Application.LoadLevel("UIScene");
-	}
-
-	void AgainOnClick()
-	{
-		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-		Application.LoadLevel("PlayGameScene");
 	}
 }

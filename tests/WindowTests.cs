@@ -162,7 +162,7 @@ public class WindowTests
 
     /// <summary>
     /// The end-of-level pack shows only where LevelData allows it; elsewhere the score box is
-    /// told at once.
+    /// told at once. Once it is done, the back key leaves the score box for the menu.
     /// </summary>
     [Fact]
     public void EndOfLevelPackFollowsLevelData()
@@ -183,6 +183,9 @@ public class WindowTests
         Click("UI/GamePayBox", "CloseBtOnClick");
         EngineHost.Step();
         Assert.True(Find("UI/ScoreBox/buttons").activeSelf);
+        EngineHost.Wait(0.3f);
+        Key();
+        Assert.Equal("UIScene", Application.loadedLevelName);
     }
 
     /// <summary>
