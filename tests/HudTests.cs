@@ -82,10 +82,19 @@ public class HudTests
     public void PropsBarUsesBuysOrOffers()
     {
         Run.Open("PlayGameScene");
+        Click("UI/PlayerUI", "UseShieldOnClick");
+        Assert.True(PlayerController.Instance.CheckProtectShield());
+        Assert.Equal("0", Text("UI/PlayerUI/ShieldItemData/numberText"));
+        Click("UI/PlayerUI", "UseShieldOnClick");
+        Assert.True(Data.IsPause);
+        Click("UI/ProtectShieldBox", "BuyOnClick");
+        Assert.False(Data.IsPause);
+        Assert.Equal(12, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+
         Click("UI/PlayerUI", "UseMagnetOnClick");
         Assert.Equal("0", Text("UI/PlayerUI/MagnetItemData/numberText"));
         Click("UI/PlayerUI", "UseMagnetOnClick");
-        Assert.Equal(14, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+        Assert.Equal(6, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
         PlayerData.Instance.SetItemNum(PlayerData.ItemType.Jewel, 5);
 
         Click("UI/PlayerUI", "UseMustKillOnClick");
