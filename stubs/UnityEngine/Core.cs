@@ -224,6 +224,10 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (active == value)
+            {
+                return;
+            }
             active = value;
             Refresh();
         }
@@ -406,7 +410,8 @@ namespace UnityEngine
             {
                 if (pair.Key is Component && !(pair.Key is Transform))
                 {
-                    foreach (FieldInfo f in Reflect.SerializedFields(pair.Key.GetType()))
+                    // Public instance fields are what Unity serializes into a copy.
+                    foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                     {
                         f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
                     }
@@ -709,27 +714,30 @@ namespace UnityEngine
     {
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+        private static Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
+        /// <summary>The most derived method of the name taking at most one argument, looked up once a type.</summary>
         internal static MethodInfo Method(Type type, string name)
         {
-            for (Type t = type; t != null; t = t.BaseType)
+            KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+            MethodInfo found;
+            if (methods.TryGetValue(key, out found))
+            {
+                return found;
+            }
+            for (Type t = type; t != null && found == null; t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(All | BindingFlags.DeclaredOnly))
                 {
                     if (m.Name == name && m.GetParameters().Length <= 1)
                     {
-                        return m;
+                        found = m;
+                        break;
                     }
                 }
             }
-            return null;
-        }
-
-        /// <summary>Public instance fields of a script: what Unity serializes.</summary>
-        internal static List<FieldInfo> SerializedFields(Type type)
-        {
-            List<FieldInfo> fields = new List<FieldInfo>();
-            fields.AddRange(type.GetFields(BindingFlags.Instance | BindingFlags.Public));
-            return fields;
+            methods[key] = found;
+            return found;
         }
     }
 }
