@@ -141,12 +141,16 @@ public class PlayerData : SingletonBase<PlayerData>
         PlayerPrefs.SetString("ModelState", state);
     }
 
-    /// <summary>
-    /// The owned id of the selected kind, or kind*100 while that kind is not owned.
-    /// </summary>
     public int GetSelectedModel()
     {
-        int kind = PlayerPrefs.GetInt("SelectedModelKind", 1);
+        return GetOwnedModel(PlayerPrefs.GetInt("SelectedModelKind", 1));
+    }
+
+    /// <summary>
+    /// The owned id of a kind, or kind*100 while that kind is not owned.
+    /// </summary>
+    public int GetOwnedModel(int kind)
+    {
         foreach (int id in GetModelState())
         {
             if (IDTool.GetModleKind(id) == kind)

@@ -21,14 +21,7 @@ public class UpgradePart : GameUpgradePart
     /// </summary>
     private int GetModelId()
     {
-        foreach (int id in SingletonBase<PlayerData>.Instance.GetModelState())
-        {
-            if (IDTool.GetModleKind(id) == modelKind)
-            {
-                return id;
-            }
-        }
-        return modelKind * 100;
+        return SingletonBase<PlayerData>.Instance.GetOwnedModel(modelKind);
     }
 
     private void UpgradeToFullLevelOnClick()
