@@ -22,9 +22,7 @@ public class ModelBox : UIBoxBase
     public override void Show()
     {
         gameObject.SetActive(true);
-        upgradePart.gameObject.SetActive(false);
-        modelInfo.gameObject.SetActive(true);
-        modelInfo.Init(SingletonBase<PlayerData>.Instance.GetSelectedModel());
+        ShowModelInfo();
         moneyBox.Show(Back);
         aoteJiazhu.gameObject.SetActive((ModelData.Instance.GetDataRow() / 5) > SingletonBase<PlayerData>.Instance.GetModelState().Length
             && SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayType.AoteFamily));
@@ -44,12 +42,17 @@ public class ModelBox : UIBoxBase
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
         if (upgradePart.gameObject.activeSelf)
         {
-            upgradePart.gameObject.SetActive(false);
-            modelInfo.gameObject.SetActive(true);
-            modelInfo.Init(SingletonBase<PlayerData>.Instance.GetSelectedModel());
+            ShowModelInfo();
             return;
         }
         Hide();
+    }
+
+    private void ShowModelInfo()
+    {
+        upgradePart.gameObject.SetActive(false);
+        modelInfo.gameObject.SetActive(true);
+        modelInfo.Init(SingletonBase<PlayerData>.Instance.GetSelectedModel());
     }
 
     public void ChangeToUpgradePart()
