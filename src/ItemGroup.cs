@@ -110,6 +110,7 @@ public class ItemGroup : MonoBehaviour
             // One item per frame spreads spawning cost over several frames.
             yield return new WaitForEndOfFrame();
         }
+        MissionPromptCheckManager.Instace.CheckItemGroup(this);
         yield return 0;
 
     }

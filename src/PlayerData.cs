@@ -199,6 +199,11 @@ public class PlayerData : SingletonBase<PlayerData>
         return PlayerPrefs.GetInt("LevelStarState_" + level);
     }
 
+    public void SetLevelStarState(int level, int star)
+    {
+        PlayerPrefs.SetInt("LevelStarState_" + level, star);
+    }
+
     public int GetLevelKuiZengState(int level)
     {
         return PlayerPrefs.GetInt("LevelKuiZengState_" + level);

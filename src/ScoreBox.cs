@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The end of a run: credits the coins collected, shows score and coins, and offers the
 /// end-of-level pack first. Its buttons wait until the pack is done (payBoxHide); back goes to
-/// the menu.
+/// the menu. A won level records its stars, the targets its coins reached; once the pack is
+/// done, each newly reached star's award shows, and its get button takes the award.
 /// </summary>
 public class ScoreBox : MonoBehaviour
 {
@@ -16,6 +17,9 @@ public class ScoreBox : MonoBehaviour
 	[HideInInspector]
 	public bool payBoxHide;
 
+	private int shownStar;
+	private int reachedStar;
+
 	public void Init()
 	{
 		Instance = this;
@@ -26,6 +30,20 @@ public class ScoreBox : MonoBehaviour
 		GameData gameData = MonoSingletonBase<GameData>.Instance;
 		gameData.IsGameEnd = true;
 		SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, (int)gameData.CollectCoin);
+		if (gameData.isWin)
+		{
+			int level = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+			shownStar = SingletonBase<PlayerData>.Instance.GetLevelStarState(level);
+			reachedStar = 0;
+			foreach (int count in LevelData.Instance.GetLevelTargetCountArr(level))
+			{
+				reachedStar += gameData.CollectCoin >= count ? 1 : 0;
+			}
+			if (reachedStar > shownStar)
+			{
+				SingletonBase<PlayerData>.Instance.SetLevelStarState(level, reachedStar);
+			}
+		}
 		SingletonBase<PlayerData>.Instance.SaveData();
 
 		scoreText.text = ((int)gameData.ScoreCount).ToString();
@@ -53,6 +71,30 @@ public class ScoreBox : MonoBehaviour
 		{
 			GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ScoreBox;
 		}
+		if (shownStar < reachedStar && GameBackClickManage.Instance.CurShowType == GameBackClickManage.ShowType.ScoreBox)
+		{
+			shownStar++;
+			GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ShowAward;
+			ShowAward.Instance.InitShowData((ShowAward.AwardType)shownStar, SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+			ShowAward.Instance.Show();
+		}
+	}
+
+	/// <summary>
+	/// The award popup's get button: adds the star's awards ("name=id=sprite=count", the id
+	/// giving the item through AwardData) to the save, shows them and hides the popup.
+	/// </summary>
+	void GetStarAwardOnClick()
+	{
+		int level = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+		foreach (string award in LevelData.Instance.GetLevelAwardStarStr((int)ShowAward.Instance.CurAwardType, level).Split('|'))
+		{
+			string[] awardDetail = award.Split('=');
+			SingletonBase<PlayerData>.Instance.AddItemNum(AwardData.Instance.GetItemType(int.Parse(awardDetail[1])), int.Parse(awardDetail[3]));
+		}
+		SingletonBase<PlayerData>.Instance.SaveData();
+		ShowAward.Instance.ShowAwardList(level);
+		ShowAward.Instance.Hide();
 	}
 
 	public void BackOnClick()

@@ -5,8 +5,7 @@ using static Run;
 public class HudTests
 {
     /// <summary>
-    /// Job 5: hearts, energy bar and score follow GameData; the reward tip, the prompt arrow and
-    /// the UI drop do their part.
+    /// Job 5: hearts, energy bar and score follow GameData.
     /// </summary>
     [Fact]
     public void HudFollowsTheRun()
@@ -20,29 +19,49 @@ public class HudTests
         Assert.Equal(0.5f, Find("UI/PlayerInfo/getEnergyFront").GetComponent<tk2dClippedSprite>().ClipRect.width);
         EngineHost.Wait(1f);
         Assert.Equal(((int)Data.ScoreCount).ToString(), Text("UI/Score"));
+        Run.NoErrors();
+    }
 
-        ConsoleHost.Call(EngineHost.Find("TipPool/ItemParticle"), "PlayParticle", new[] { "Power", "10", "TipPool" });
+    /// <summary>
+    /// A monster knocked away under the shield plays the energy tip, whose charge flies to the
+    /// meter, and drops one of level 1's drops, which flies to the player's plane and is counted.
+    /// </summary>
+    [Fact]
+    public void AKnockedAwayMonsterTipsItsEnergyAndDrops()
+    {
+        Run.Open("PlayGameScene");
+        EngineHost.Wait(0.5f);
+        PlayerController.Instance.ShowProtectShield(10);
+        ConsoleHost.Touch(EngineHost.Find("CreateItemGroupManage/ItemGroup001/CommonObstacle"));
+        Transform drop = EngineHost.Find("UI/ItemDrop").GetChild(1);
+        Assert.Contains(drop.name, new[] { "UICoin001", "UIMagnet001", "UIGuangQiXi001" });
         EngineHost.Wait(0.2f);
-        Assert.Equal("+10", Text("TipPool/TipItem001/energyTipsText/energyNumText"));
+        Assert.Equal("+25", Text("TipPool/TipItem001/energyTipsText/energyNumText"));
         Assert.True(Find("TipPool/TipsChongNeng001").activeSelf);
+        EngineHost.Wait(0.4f);
+        Assert.False(drop.gameObject.activeSelf);
+        Assert.Equal(drop.name == "UIGuangQiXi001" ? 1 : 0, Data.GuangQiXiConut);
+        EngineHost.Wait(1f);
+        Assert.True(Find("UI/PlayerInfo/ChongNeng").activeSelf);
+        Run.NoErrors();
+    }
+
+    /// <summary>
+    /// Only the group that holds the level's gift box brings a prompt arrow; it follows the gift
+    /// for two seconds, then goes back to its pool.
+    /// </summary>
+    [Fact]
+    public void TheGiftsGroupBringsAnArrowThatFollowsIt()
+    {
+        Run.Open("PlayGameScene", "SelectedLevel", "2");
+        EngineHost.Wait(0.3f);
+        Assert.Equal(0, EngineHost.Find("ArrowPool").childCount);
+        LeaveFirstGroup();
+        EngineHost.Wait(0.1f);
+        Transform gift = EngineHost.Find("CreateItemGroupManage/ItemGroup002/ItemGift");
+        Assert.Equal(gift.position + new Vector3(0, 3, 0), EngineHost.Find("ArrowPool/ArrowEffect001").localPosition);
         EngineHost.Wait(2f);
-        Assert.False(Find("TipPool/TipItem001").activeSelf);
-        Assert.False(Find("TipPool/ItemParticle").activeSelf);
-
-        Transform coin = MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList[0].GetComponent<ItemGroup>().itemList[0];
-        Find("ArrowPool/ArrowEffect").GetComponent<ArrowEffect>().FollowTarget(coin, new Vector3(0, 2, 0));
-        EngineHost.Step();
-        Assert.Equal(coin.position + new Vector3(0, 2, 0), EngineHost.Find("ArrowPool/ArrowEffect").localPosition);
-        EngineHost.Wait(2.1f);
-        Assert.False(Find("ArrowPool/ArrowEffect").activeSelf);
-
-        Transform drop = ItemDrop.Instance.PlaceItem(ItemDropType.Coin, new Vector3(1, 0, 0));
-        Assert.Equal(EngineHost.Find("UI/ItemDrop"), drop.parent);
-        Assert.Equal("UICoin001", drop.name);
-        Assert.Equal(0f, drop.localPosition.z);
-        ItemDrop.Instance.CalculateDrop(ItemDropType.JinQiXi);
-        ItemDrop.Instance.CalculateDrop(ItemDropType.Coin);
-        Assert.Equal(1, Data.JinQiXiConut);
+        Assert.False(Find("ArrowPool/ArrowEffect001").activeSelf);
         Run.NoErrors();
     }
 

@@ -110,8 +110,8 @@ public class MenuTests
     {
         Run.Open("UIScene", "SelectedLevel", "3", "LevelStarState_3", "1");
         UIController.Instance.Show(UIBoxType.LevelInfoBox);
-        Assert.Equal("jewel_1", Find("UI/LevelInfoBox/TargetIcon").GetComponent<tk2dSprite>().spriteName);
-        Assert.Equal("收集15颗钻石", Text("UI/LevelInfoBox/Desc"));
+        Assert.Equal("golden", Find("UI/LevelInfoBox/TargetIcon").GetComponent<tk2dSprite>().spriteName);
+        Assert.Equal("收集15枚金币", Text("UI/LevelInfoBox/Desc"));
         Assert.Equal("X10", Text("UI/LevelInfoBox/Target/Star2/Count"));
         Assert.True(Find("UI/LevelInfoBox/Drops/Drop6").activeSelf);
         Assert.Equal(0.35f, Find("UI/LevelInfoBox/Drops/Drop4").GetComponent<tk2dSprite>().scale.x);

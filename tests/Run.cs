@@ -94,6 +94,15 @@ public static class Run
     }
 
     /// <summary>
+    /// Leaves the first group on the road, as the player running past its collider does.
+    /// </summary>
+    public static void LeaveFirstGroup()
+    {
+        ConsoleHost.Touch(MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList[0].FindChild("LeaveItemGroupCollider"));
+        EngineHost.Wait(0.5f);
+    }
+
+    /// <summary>
     /// The back key for one frame.
     /// </summary>
     public static void Key()

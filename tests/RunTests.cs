@@ -11,15 +11,6 @@ public class RunTests
     }
 
     /// <summary>
-    /// Leaves the first group on the road, as the player running past its collider does.
-    /// </summary>
-    private static void LeaveFirstGroup()
-    {
-        ConsoleHost.Touch(MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList[0].FindChild("LeaveItemGroupCollider"));
-        EngineHost.Wait(0.5f);
-    }
-
-    /// <summary>
     /// Job 3: the start lays the road and level 1's first group with its items; leaving a group
     /// takes it back to the pool and lays the next.
     /// </summary>

@@ -189,20 +189,31 @@ public class WindowTests
     }
 
     /// <summary>
-    /// Job 15: the award popup lists a star's awards, and MiZhang's five.
+    /// Job 15: a won level records the stars its coins reached; once the end-of-level pack is
+    /// done (none on level 2), only a newly reached star's award shows, and its get button adds
+    /// the awards to the save and lists them. MiZhang's popup lists its five.
     /// </summary>
     [Fact]
-    public void AwardPopupListsTheAwards()
+    public void AWonLevelGivesTheAwardsOfItsNewStars()
     {
-        Run.Open("PlayGameScene");
-        ShowAward.Instance.InitShowData(ShowAward.AwardType.TwoStarAward, 1);
-        ShowAward.Instance.Show();
-        ShowAward.Instance.ShowAwardList(1);
+        Run.Open("PlayGameScene", "SelectedLevel", "2", "LevelStarState_2", "1");
+        Data.CollectCoin = 60;
+        LeaveFirstGroup();
+        LeaveFirstGroup();
+        LeaveFirstGroup();
+        EngineHost.Wait(3.5f);
+        Assert.Equal(2, Save.GetLevelStarState(2));
         Assert.Equal("二星礼包，打开时获得500金币、2磁铁", Text("UI/ShowAward/GiftHintText"));
+        Assert.Equal(GameBackClickManage.ShowType.ShowAward, GameBackClickManage.Instance.CurShowType);
+        Click("UI/ScoreBox", "GetStarAwardOnClick");
+        Assert.Equal(2000 + 60 + 500, Save.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(1 + 2, Save.GetItemNum(PlayerData.ItemType.Magnet));
         Assert.Equal("magnet", Find("UI/ShowAward/AwardListTran/Reward2/Icon").GetComponent<tk2dSprite>().spriteName);
         Assert.False(Find("UI/ShowAward/AwardListTran/Reward3").activeSelf);
-        EngineHost.Wait(0.4f);
-        Assert.Equal(GameBackClickManage.ShowType.ShowAward, GameBackClickManage.Instance.CurShowType);
+        Assert.False(Find("UI/ShowAward/AwardBoxTran").activeSelf);
+        EngineHost.Wait(2f);
+        Assert.Equal(GameBackClickManage.ShowType.ScoreBox, GameBackClickManage.Instance.CurShowType);
+        Assert.False(Find("UI/ShowAward/AwardBoxTran").activeSelf);
 
         ShowAward.Instance.InitShowData(ShowAward.AwardType.MiZhang, 1);
         ShowAward.Instance.ShowAwardList(1);
