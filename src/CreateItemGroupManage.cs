@@ -42,6 +42,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 		maxItemGroupLength = 0;
 		isNewPlayerState = true;
 		isLevelOver = false;
+		curOrderIndex = 0;
 		int selectedLevel = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
 		// Level keys follow 2000000 + level*10000 + 100 + index. For example, level 3 with index 1
 		// gives 2030101.

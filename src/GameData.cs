@@ -53,6 +53,7 @@ public class GameData : MonoSingletonBase<GameData>
 	public int DiQiXiConut;
 	public int FengQiXiConut;
 	public int GuangQiXiConut;
+	public int HuoQiXiConut;
 	public int JinQiXiConut;
 
 	[HideInInspector]

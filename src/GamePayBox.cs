@@ -172,7 +172,10 @@ public class GamePayBox : MonoBehaviour
 			}
         }
 
-		// Unpauses on every close, including after the countdown paused the game.
+		// Unpauses on every close, including after the countdown paused the game, and stops a
+		// countdown still running so it cannot pause the game after the box has closed.
+		StopCoroutine ("StartCountDown");
+		CountDownText.transform.parent.gameObject.SetActive(false);
 		MonoSingletonBase<GameData>.Instance.IsPause = false;
 		HOTween.To(DiscountGiftBox.transform,0.2f,new TweenParms().Prop("localScale",new Vector3(0, 0, 0)).OnComplete(HideCall));
 		
@@ -306,10 +309,12 @@ public class GamePayBox : MonoBehaviour
 	}
     private void BuyDisountGiftCall(string result)
     {
-        // On any result other than "Success" nothing is granted and the box stays open.
+        // On any result other than "Success" nothing is granted and the box stays open, so its
+        // next close is not one caused by the purchase.
         if (result.CompareTo("Success") != 0)
         {
             Debug.Log("Buy Discount Gift Fail");
+            ClickGetGift = false;
             return;
         }
 		MonoSingletonBase<GameData>.Instance.IsPause = false;

@@ -127,7 +127,7 @@ public class GameUpgradePart : MonoBehaviour
             {
                 upgradeTypeSprite.gameObject.SetActive(false);
                 moneySprite.gameObject.SetActive(true);
-                moneySprite.SetSprite(ModelData.Instance.GetUpgradeTypeSprite(modelId));
+                moneySprite.SetSprite(ModelData.Instance.GetUpgradeTypeSprite(modelId + 1));
             }
         }
         else
@@ -248,9 +248,9 @@ public class GameUpgradePart : MonoBehaviour
             Debug.Log("要钱升级啊、、、");
         }
 
-        UpgradeModel();
-
         CollectInfoEvent.Instance.buy("shengji", 1, upgradeCount);
+
+        UpgradeModel();
     }
 
     public void UpgradeModel()

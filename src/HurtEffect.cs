@@ -44,14 +44,15 @@ public class HurtEffect : MonoBehaviour {
 
     void ShowHurtEffect()
     {
-        // The fade-in reaches alpha 0.25 and does not hide the sprite.
+        // The fade-in shows the sprite again and reaches alpha 0.25.
+        leftSprite.gameObject.SetActive(true);
         HOTween.To(leftSprite, 0.3f, new TweenParms().Prop("color", new Color(1f, 0, 0, 0.25f)));
     }
 
     void HideHurtEffect()
     {
         // Each fade-out deactivates the sprite on completion, so between pulses it is hidden until
-        // the next fade-in re-tweens its colour.
+        // the next fade-in shows it.
         HOTween.To(leftSprite, 0.3f, new TweenParms().Prop("color", new Color(1f, 0, 0, 0f)).OnComplete(Hide));
     }
 

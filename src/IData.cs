@@ -38,8 +38,7 @@ public class IData
             // A blank row is skipped and is not counted in DataRow.
             if (linestring2[i][0] == "\n" || linestring2[i][0] == String.Empty)
             {
-                --row;
-                DataRow = row - 1;
+                --DataRow;
             }
             else
             {

@@ -61,8 +61,7 @@ public class ItemDrop : MonoBehaviour
                 MonoSingletonBase<GameData>.Instance.GuangQiXiConut +=1;
                 break;
             case ItemDropType.HuoQiXi:
-                // HuoQiXi raises the GuangQiXi count as well.
-                MonoSingletonBase<GameData>.Instance.GuangQiXiConut += 1;
+                MonoSingletonBase<GameData>.Instance.HuoQiXiConut += 1;
                 break;
             case ItemDropType.JinQiXi:
                 MonoSingletonBase<GameData>.Instance.JinQiXiConut++;

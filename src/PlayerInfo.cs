@@ -23,6 +23,12 @@ public class PlayerInfo : MonoBehaviour
 		MonoSingletonBase<GameData>.Instance.PlayerEnergyEvent += PlayerEnergyChange;
 		playerIcon.SetSprite(ModelData.Instance.GetPlayerIcon(SingletonBase<PlayerData>.Instance.GetSelectedModel()));
 	}
+
+	void OnDisable()
+	{
+		MonoSingletonBase<GameData>.Instance.PlayerHPEvent -= PlayerHPCountChange;
+		MonoSingletonBase<GameData>.Instance.PlayerEnergyEvent -= PlayerEnergyChange;
+	}
 	
 	void PlayerHPCountChange(float hpNum)
 	{
@@ -61,9 +67,9 @@ public class PlayerInfo : MonoBehaviour
 		{
 			case PlayerState.Run:
 				StartCountDownEnergy();
+				MonoSingletonBase<GameData>.Instance.PlayerStateChangeEvent -= ChangePlayerState;
 				break;
 		}
-		MonoSingletonBase<GameData>.Instance.PlayerStateChangeEvent -= ChangePlayerState;
 	}
 	
 	public void CheckAndStartEnlarge()

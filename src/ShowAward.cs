@@ -93,7 +93,7 @@ public class ShowAward : MonoBehaviour
 		CurAwardType = awardType;
 		string giftHintText = string.Empty;
 		if (awardType != AwardType.MiZhang) {
-			string str = LevelData.Instance.GetLevelAwardStarStr ((int)awardType, PlayerData.Instance.GetSelectedLevel ());
+			string str = LevelData.Instance.GetLevelAwardStarStr ((int)awardType, level);
 			// Entries are split by '|' and fields by '='. Field 0 is the name and field 3 is the
 			// count, so each entry needs four fields. For example, name "A" with count 5 gives
 			// "5A", and entries are joined by "、".

@@ -56,6 +56,7 @@ public class SpecialEventsItem : MonoBehaviour
 		// The banner stays up for 0.5 + 1.2 + 2 s, or 7.5 s instead of 2 when the event is long.
 		yield return new WaitForSeconds (GameData.Instance.isSpecialEventLong ? longTime : normalTime);
 		StopCoroutine (huxiEffect);
+		HOTween.Kill (eventText);
 		eventText.Size = orginSize;
 		HOTween.To (transform, 0.5f, new TweenParms ().Prop ("localPosition", new Vector3 (0, 500, 0)).Ease (EaseType.EaseOutBounce));
 		yield return new WaitForSeconds (0.5f);

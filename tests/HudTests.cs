@@ -5,7 +5,8 @@ using static Run;
 public class HudTests
 {
     /// <summary>
-    /// Job 5: hearts, energy bar and score follow GameData.
+    /// Job 5: hearts, energy bar and score follow GameData; a hit pulses the hurt overlay more
+    /// than once.
     /// </summary>
     [Fact]
     public void HudFollowsTheRun()
@@ -13,6 +14,11 @@ public class HudTests
         Run.Open("PlayGameScene");
         Assert.True(Find("UI/PlayerInfo/hpFront/Heart3").activeSelf);
         Assert.False(Find("UI/PlayerInfo/hpFront/Heart4").activeSelf);
+        EngineHost.Wait(0.5f);
+        ConsoleHost.Touch(EngineHost.Find("CreateItemGroupManage/ItemGroup001/CommonObstacle"));
+        Assert.False(Find("UI/PlayerInfo/hpFront/Heart3").activeSelf);
+        EngineHost.Wait(0.9f);
+        Assert.True(Find("UI/HurtEffect/leftSprite").activeSelf);
         Data.PlayerHP = 1;
         Assert.False(Find("UI/PlayerInfo/hpFront/Heart2").activeSelf);
         Data.CurEnergyNum = 50;
@@ -40,9 +46,32 @@ public class HudTests
         Assert.True(Find("TipPool/TipsChongNeng001").activeSelf);
         EngineHost.Wait(0.4f);
         Assert.False(drop.gameObject.activeSelf);
+        ItemDrop.Instance.CalculateDrop(ItemDropType.HuoQiXi);
         Assert.Equal(drop.name == "UIGuangQiXi001" ? 1 : 0, Data.GuangQiXiConut);
+        Assert.Equal(1, Data.HuoQiXiConut);
         EngineHost.Wait(1f);
         Assert.True(Find("UI/PlayerInfo/ChongNeng").activeSelf);
+        Run.NoErrors();
+    }
+
+    /// <summary>
+    /// A bar filled while the player jumps waits through the flight that follows and enlarges
+    /// the player once it runs again.
+    /// </summary>
+    [Fact]
+    public void AFullEnergyBarEnlargesOnceThePlayerRunsAgain()
+    {
+        Run.Open("PlayGameScene");
+        EngineHost.Wait(0.5f);
+        Data.CurEnergyNum = 75;
+        Click("UI/PlayerUI", "UseShieldOnClick");
+        EngineHost.PressKey(KeyCode.UpArrow);
+        EngineHost.Step();
+        ConsoleHost.Touch(EngineHost.Find("CreateItemGroupManage/ItemGroup001/CommonObstacle"));
+        Click("UI/PlayerUI", "UseAircraftOnClick");
+        Assert.Equal(PlayerState.Fly, Data.CurPlayerState);
+        EngineHost.Wait(8.5f);
+        Assert.Equal(PlayerState.Enlarge, Data.CurPlayerState);
         Run.NoErrors();
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Xunit;
 
 public class TablesTests
@@ -37,6 +38,31 @@ public class TablesTests
         for (int id = 1; id <= 7; id++)
         {
             Enum.Parse(typeof(PlayerData.ItemType), AwardData.Instance.GetItemType(id));
+        }
+    }
+
+    /// <summary>
+    /// Blank rows between data rows are skipped, not counted, and lose no row after them.
+    /// </summary>
+    [Fact]
+    public void BlankRowsLoseNoRowAfterThem()
+    {
+        File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Data", "BlankRowTable.txt"), "Id,Name\r\n1,a\r\n\r\n\r\n2,b\r\n3,c\r\n");
+        BlankRowTable table = new BlankRowTable();
+        Assert.Equal(3, table.GetDataRow());
+        Assert.Equal("c", table.GetName(3));
+    }
+
+    private class BlankRowTable : IData
+    {
+        public BlankRowTable()
+        {
+            InitData("Data/BlankRowTable");
+        }
+
+        public string GetName(int id)
+        {
+            return GetProperty("Name", id);
         }
     }
 

@@ -73,7 +73,7 @@ public class WindowTests
         string part = "UI/GameModelBox/upgradePart";
         Assert.Equal("LV.2", Text(part + "/upgradeTitle"));
         Assert.Equal("2000", Text(part + "/upgradeCountText"));
-        Click(part, "UpgradeOnClick");
+        Assert.Contains("buy(shengji, 1, 2000)", Printed(() => Click(part, "UpgradeOnClick")));
         Assert.Equal(0, Save.GetItemNum(PlayerData.ItemType.Coin));
         Assert.Equal(102, Save.GetSelectedModel());
         Assert.Equal("LV.3", Text(part + "/upgradeTitle"));
@@ -134,7 +134,8 @@ public class WindowTests
 
     /// <summary>
     /// The paid pack: unpaid, nothing is granted and the box stays; on level 1 the back key
-    /// tries to take it, elsewhere closing hides it and the run goes on.
+    /// tries to take it, elsewhere closing hides it and the run goes on, its countdown stopped,
+    /// and taps go back to the run.
     /// </summary>
     [Fact]
     public void PaidLevelPackGrantsNothingUnpaid()
@@ -157,6 +158,17 @@ public class WindowTests
         Assert.False(Find("UI/GamePayBox/DiscountGiftBox").activeSelf);
         Assert.False(Data.IsPause);
         Assert.Equal(0, Save.GetLevelKuiZengState(3));
+
+        GamePayBox.Instance.Show(true);
+        EngineHost.Wait(0.6f);
+        Click("UI/GamePayBox", "CloseBtOnClick");
+        EngineHost.Wait(6f);
+        Assert.False(Data.IsPause);
+        GamePayBox.Instance.Show(true);
+        EngineHost.Wait(0.6f);
+        Click("UI/GamePayBox", "GetBtOnClick");
+        Key();
+        Assert.Equal(GameEventLayerController.EventLayer.UI, GameEventLayerController.Instance.CurEventLayer);
         Run.NoErrors();
     }
 
