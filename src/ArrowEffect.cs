@@ -29,7 +29,7 @@ public class ArrowEffect : MonoBehaviour
 		// reduce the countdown.
 		while(followTarget.gameObject.activeInHierarchy && recycleTime>0)
 		{
-			while (MonoSingletonBase<GameData>.Instance.IsPause)
+			while (GameData.Instance.IsPause)
 			{
 				yield return 0;
 			}

@@ -43,7 +43,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 		isNewPlayerState = true;
 		isLevelOver = false;
 		curOrderIndex = 0;
-		int selectedLevel = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+		int selectedLevel = PlayerData.Instance.GetSelectedLevel();
 		// Level keys follow 2000000 + level*10000 + 100 + index. For example, level 3 with index 1
 		// gives 2030101.
 		int curIemGroupLevel = 2000000+ selectedLevel * 10000 + 100+ 1;
@@ -54,7 +54,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 	
 	public void CreateRandomItemGroup()
 	{
-		if(MonoSingletonBase<GameData>.Instance.isWin)
+		if(GameData.Instance.isWin)
 		{
 			return;
 		}
@@ -91,16 +91,16 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 	private int GetGroupId()
 	{
 		// A new player gets fixed group 2 only once per Init.
-		if (SingletonBase<PlayerData>.Instance.GetNewPlayerState() && isNewPlayerState)
+		if (PlayerData.Instance.GetNewPlayerState() && isNewPlayerState)
 		{
 			isNewPlayerState = false;
 			return newPlayerItemGroupId;
 		}
 		
 		//这是正常关卡生成的
-		if(!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+		if(!GameData.Instance.IsWuJingMode)
 		{
-			int selectedLevel = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+			int selectedLevel = PlayerData.Instance.GetSelectedLevel();
 			int curIemGroupLevelTemp = 2000000+ selectedLevel * 10000 ;
             //是第一个障碍组(如果不是新手的话，第一个障碍组是固定ID:2)
             if (IsStart)
@@ -182,7 +182,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 		}
 
         //道路初始化
-		return MonoSingletonBase<CreateRoadManage>.Instance.CreateRoad(itemGroup.roadType, itemGroup.itemGroupLength,false);
+		return CreateRoadManage.Instance.CreateRoad(itemGroup.roadType, itemGroup.itemGroupLength,false);
 	}
 
     //障碍组删除
@@ -193,7 +193,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 			ItemGroup itemGroup = itemGroupTemp.GetComponent<ItemGroup>();
 			float tempLength = itemGroup.Reset();
 
-			if(!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+			if(!GameData.Instance.IsWuJingMode)
 			{
 				// The level ends when the group whose index equals the table count is removed.
 				if(itemGroup.itemGroupId % 100 ==levelTotalItemGroupCount)

@@ -5,7 +5,7 @@ public class CrossStone : ObstacleBase {
 	/// A rolling player passes through without a hit.
 	/// </summary>
 	public override void GetItem() {
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Roll)
+        if (GameData.Instance.CurPlayerState == PlayerState.Roll)
         {
             return;
         }

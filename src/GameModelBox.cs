@@ -21,7 +21,7 @@ public class GameModelBox : MonoBehaviour
 	public void Init()
 	{
 		GameModelBox.Instance = this;
-		selectModelId = SingletonBase<PlayerData>.Instance.GetSelectedModel ();
+		selectModelId = PlayerData.Instance.GetSelectedModel ();
 		//创建模型
 		SpawnPool modelPool = PoolManager.Pools["ModelPool"];
 		// The spawned model comes from the shared "ModelPool", so its transform, layer and
@@ -90,7 +90,7 @@ public class GameModelBox : MonoBehaviour
 			HOTween.To(upgradePart.transform,playTime,new TweenParms().Prop("localPosition",Vector3.zero).UpdateType(UpdateType.TimeScaleIndependentUpdate));
 		}
 		GameMoneyBox.Instance.Show(new GameMoneyBox.BackOnClickHandler(Hide));
-		MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer (GameEventLayerController.EventLayer.ThirdDialog);
+		GameEventLayerController.Instance.SetEventLayer (GameEventLayerController.EventLayer.ThirdDialog);
 		PlayModelAnim ();
 		// StretchToFit is set while this panel is open; Hide sets it back to FitVisible.
 		UICamera.CurrentResolutionOverride.autoScaleMode = tk2dCameraResolutionOverride.AutoScaleMode.StretchToFit;
@@ -115,7 +115,7 @@ public class GameModelBox : MonoBehaviour
 			GameBackClickManage.Instance.PreType = GameBackClickManage.ShowType.Game;		
 		}
 		this.gameObject.SetActive (false);
-		MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer (GameEventLayerController.EventLayer.Dialog);
+		GameEventLayerController.Instance.SetEventLayer (GameEventLayerController.EventLayer.Dialog);
 		aotemanMaterial.SetFloat("_Brightness",1.1f);
 		// Model kinds outside 1 to 5 keep whatever rim colour and width were last set.
 		switch(IDTool.GetModleKind(selectModelId))

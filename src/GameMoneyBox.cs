@@ -65,7 +65,7 @@ public class GameMoneyBox : MonoBehaviour
 	{
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
 		// GetGiftPayType decides between a gift pack offer and the full shop for both currencies.
-		if (SingletonBase<PlayerData>.Instance.GetGiftPayType()) 
+		if (PlayerData.Instance.GetGiftPayType()) 
 		{
 			GameGiftBox.Instance.Show(PlayerData.ItemType.Coin,false);
 		}else
@@ -76,7 +76,7 @@ public class GameMoneyBox : MonoBehaviour
 	void AddJewelOnClick()
 	{
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-		if (SingletonBase<PlayerData>.Instance.GetGiftPayType()) 
+		if (PlayerData.Instance.GetGiftPayType()) 
 		{
 			GiftBox.Instance.Show(PlayerData.ItemType.Jewel,false);
 		}else
@@ -87,19 +87,19 @@ public class GameMoneyBox : MonoBehaviour
 
 	void OnEnable()
 	{
-		goldenCount.text = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Coin).ToString();
-		jewelCount.text = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString();
+		goldenCount.text = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin).ToString();
+		jewelCount.text = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString();
 		
 		// Subscribed while enabled and removed in OnDisable so a hidden bar does not react to
 		// changes.
-		SingletonBase<PlayerData>.Instance.CoinChangeEvent += new PlayerData.PlayerDataChangeHandler<int> (ChangeGolden);
-		SingletonBase<PlayerData>.Instance.JewelChangeEvent += new PlayerData.PlayerDataChangeHandler<int> (ChangeJewel);
+		PlayerData.Instance.CoinChangeEvent += new PlayerData.PlayerDataChangeHandler<int> (ChangeGolden);
+		PlayerData.Instance.JewelChangeEvent += new PlayerData.PlayerDataChangeHandler<int> (ChangeJewel);
 	}
 
 	void OnDisable()
 	{
-		SingletonBase<PlayerData>.Instance.CoinChangeEvent -= new PlayerData.PlayerDataChangeHandler<int> (ChangeGolden);
-		SingletonBase<PlayerData>.Instance.JewelChangeEvent -= new PlayerData.PlayerDataChangeHandler<int> (ChangeJewel);
+		PlayerData.Instance.CoinChangeEvent -= new PlayerData.PlayerDataChangeHandler<int> (ChangeGolden);
+		PlayerData.Instance.JewelChangeEvent -= new PlayerData.PlayerDataChangeHandler<int> (ChangeJewel);
 	}
 
 	void ChangeGolden(int golden)

@@ -42,24 +42,24 @@ public class GameOneKeyFullLevelBox : MonoBehaviour
 		
 		// The box takes ForthDialog input while the dim background goes to ThirdDialog, one layer
 		// below; hiding restores ThirdDialog.
-		MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ForthDialog);
+		GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.ForthDialog);
 		BlackBGControl.Instance.ShowBlackBG(60,0,0.5f,EventLayer.ThirdDialog);
 		
-		float scale = SingletonBase<PayJsonData>.Instance.GetCloseBtScale(PayType.AoteFamily);
+		float scale = PayJsonData.Instance.GetCloseBtScale(PayType.AoteFamily);
 		CloseBtSprite.scale = new Vector3(scale,scale,scale);
 		
 		string payBtText,hintText;
-		if(SingletonBase<PayJsonData>.Instance.GetIsJsonCtrlBt ())
+		if(PayJsonData.Instance.GetIsJsonCtrlBt ())
 		{
-			payBtText = SingletonBase<PayJsonData>.Instance.GetButtonText(PayType.OneKeyToFullLevel,PayData.Instance.GetCost(PayItemType.OneKeyToFullLevel));
+			payBtText = PayJsonData.Instance.GetButtonText(PayType.OneKeyToFullLevel,PayData.Instance.GetCost(PayItemType.OneKeyToFullLevel));
 		}
 		else
 		{
 			payBtText = PayData.Instance.GetPayBtName(PayItemType.OneKeyToFullLevel);
 		}
-		hintText = SingletonBase<PayJsonData>.Instance.GetHintText(PayType.OneKeyToFullLevel);
+		hintText = PayJsonData.Instance.GetHintText(PayType.OneKeyToFullLevel);
 		
-		if(SingletonBase<PayJsonData>.Instance.GetHintTextDependOnBt())
+		if(PayJsonData.Instance.GetHintTextDependOnBt())
 		{
 			// When the hint depends on the button, the button text is quoted ahead of the hint,
 			// giving "<button text>" followed by the hint.
@@ -84,7 +84,7 @@ public class GameOneKeyFullLevelBox : MonoBehaviour
 		// Slides to -hidePos, which is (0,-1000,0), so the box leaves downward; ShowSecondSure
 		// resets localPosition to zero before the next show.
 		HOTween.To(transform,playTime,new TweenParms().Prop("localPosition",-hidePos).Ease(EaseType.EaseInOutBack).OnComplete(HideCall));
-		MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
+		GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
 		
 		BlackBGControl.Instance.HideBlackBG(0, null);
 	}

@@ -65,7 +65,7 @@ public class GamePayBox : MonoBehaviour
 	{		
 		if (isGuangQiaLibao) 
 		{
-			if (SingletonBase<PlayerData>.Instance.GetLevelKuiZengState (SingletonBase<PlayerData>.Instance.GetSelectedLevel ()) != 0) 
+			if (PlayerData.Instance.GetLevelKuiZengState (PlayerData.Instance.GetSelectedLevel ()) != 0) 
 			{
 				yield break;
 			}
@@ -75,12 +75,12 @@ public class GamePayBox : MonoBehaviour
 		
 		ClickGetGift = false;
 		IsGuanqiaLibao = isGuangQiaLibao;
-		int tempLevel = SingletonBase<PlayerData>.Instance.GetSelectedLevel ();
+		int tempLevel = PlayerData.Instance.GetSelectedLevel ();
 		if(!isGuangQiaLibao)
 		{
 			// The end-of-level pack shows only if the level allows it and the score pack state is
 			// still 0; otherwise ScoreBox is told the box is done.
-			if (LevelData.Instance.GetIsShowEndLevelGfit(tempLevel)&& SingletonBase<PlayerData>.Instance.GetEveryLevelScoreLiBaoSate()==0) 
+			if (LevelData.Instance.GetIsShowEndLevelGfit(tempLevel)&& PlayerData.Instance.GetEveryLevelScoreLiBaoSate()==0) 
 			{
 				
 				InitDiscountGift(GamePayGiftData.GamePayGiftType.MiChang);
@@ -106,15 +106,15 @@ public class GamePayBox : MonoBehaviour
 				InitDiscountGift(GamePayGiftData.GamePayGiftType.FreeKuiZheng);
 			}else
 			{
-                if(SingletonBase<PayJsonData>.Instance.GetIsJsonCtrlBt()){
-                    PayBtText.text = SingletonBase<PayJsonData>.Instance.GetButtonText(PayType.KuiZengGiftBag, PayData.Instance.GetCost(PayItemType.KuiZheng));
+                if(PayJsonData.Instance.GetIsJsonCtrlBt()){
+                    PayBtText.text = PayJsonData.Instance.GetButtonText(PayType.KuiZengGiftBag, PayData.Instance.GetCost(PayItemType.KuiZheng));
                 }else{
 				    PayBtText.text = PayData.Instance.GetPayBtName(PayItemType.KuiZheng);
                 }
 				SpecialPayBtText.text = "购买";
 				InitDiscountGift(GamePayGiftData.GamePayGiftType.PayKuiZheng);
 			}
-			MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
+			GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
 
 			// Three steps of two seconds each; the game pauses when the countdown ends, not when
 			// it starts.
@@ -152,7 +152,7 @@ public class GamePayBox : MonoBehaviour
 
 		CountDownText.transform.parent.gameObject.SetActive(false);
 
-		MonoSingletonBase<GameData>.Instance.IsPause = true;
+		GameData.Instance.IsPause = true;
 	}
 	public void Hide()
 	{
@@ -162,7 +162,7 @@ public class GamePayBox : MonoBehaviour
 		{
 			if(!ClickGetGift)
 			{
-				MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+				GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
 			}
         } else 
 		{
@@ -176,7 +176,7 @@ public class GamePayBox : MonoBehaviour
 		// countdown still running so it cannot pause the game after the box has closed.
 		StopCoroutine ("StartCountDown");
 		CountDownText.transform.parent.gameObject.SetActive(false);
-		MonoSingletonBase<GameData>.Instance.IsPause = false;
+		GameData.Instance.IsPause = false;
 		HOTween.To(DiscountGiftBox.transform,0.2f,new TweenParms().Prop("localScale",new Vector3(0, 0, 0)).OnComplete(HideCall));
 		
 	}
@@ -238,7 +238,7 @@ public class GamePayBox : MonoBehaviour
 		}
 		DiscountGiftBox.SetActive (true);
 
-		float tempScale = SingletonBase<PayJsonData>.Instance.GetCloseBtScale(PayType.AoteFamily);
+		float tempScale = PayJsonData.Instance.GetCloseBtScale(PayType.AoteFamily);
 
 		CloseBtSprite.scale = new Vector3 (tempScale , tempScale , tempScale);
 		if(GiftType == GamePayGiftData.GamePayGiftType.FreeKuiZheng)
@@ -246,12 +246,12 @@ public class GamePayBox : MonoBehaviour
 			// The hint quotes the button label, so PayBtText must be set before InitDiscountGift
 			// runs, as DelayShow does.
 			GiftPriceHintText.text = "\""+PayBtText.text +"\""+ PayData.Instance.GetPayTips (PayItemType.FreeKuiZheng);
-		}else if(SingletonBase<PayJsonData>.Instance.GetHintTextDependOnBt())
+		}else if(PayJsonData.Instance.GetHintTextDependOnBt())
         {
-			GiftPriceHintText.text = "\"" + PayBtText.text + "\"" + SingletonBase<PayJsonData>.Instance.GetHintText(PayType.KuiZengGiftBag);
+			GiftPriceHintText.text = "\"" + PayBtText.text + "\"" + PayJsonData.Instance.GetHintText(PayType.KuiZengGiftBag);
         }
         else{
- 			GiftPriceHintText.text = SingletonBase<PayJsonData>.Instance.GetHintText(PayType.KuiZengGiftBag);           
+ 			GiftPriceHintText.text = PayJsonData.Instance.GetHintText(PayType.KuiZengGiftBag);           
         }
 
 		SetNomalDiscountGiftItem ();
@@ -290,21 +290,21 @@ public class GamePayBox : MonoBehaviour
 	private void BuyDisountGift()
 	{
 		CollectInfoEvent.SendEvent (CollectInfoEvent.EventType.KuiZeng_ClickBuy, new string[]{"用户钻石数",
-		                                                                                            SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()});
+		                                                                                            PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()});
 
 		// The free pack skips payment and grants directly through the success callback.
 		if (GiftType == GamePayGiftData.GamePayGiftType.FreeKuiZheng) 
 		{
 			BuyDisountGiftCall ("Success");
 
-			SingletonBase<PlayerData>.Instance.SetGuanqiaLibaoState(true);
+			PlayerData.Instance.SetGuanqiaLibaoState(true);
 
 			return;
 		}
         
 		int payid = GamePayGiftData.Instance.GetPayId (GiftType);
 		// The game stays paused while the payment runs; only the success path unpauses it.
-		MonoSingletonBase<GameData>.Instance.IsPause = true;
+		GameData.Instance.IsPause = true;
 		PayBuild.PayBuildPayManage.Instance.Pay (payid, BuyDisountGiftCall);
 	}
     private void BuyDisountGiftCall(string result)
@@ -317,7 +317,7 @@ public class GamePayBox : MonoBehaviour
             ClickGetGift = false;
             return;
         }
-		MonoSingletonBase<GameData>.Instance.IsPause = false;
+		GameData.Instance.IsPause = false;
 		
 		isGeted = true;
 
@@ -327,14 +327,14 @@ public class GamePayBox : MonoBehaviour
         {
 			// Pack state is saved before items are added; the level pack marks the current level
 			// so DelayShow will not offer it again.
-			SingletonBase<PlayerData>.Instance.SetEveryLevelLiBaoSate(true);
-			SingletonBase<PlayerData>.Instance.SetLevelKuiZengState(SingletonBase<PlayerData>.Instance.GetSelectedLevel(),1);
+			PlayerData.Instance.SetEveryLevelLiBaoSate(true);
+			PlayerData.Instance.SetLevelKuiZengState(PlayerData.Instance.GetSelectedLevel(),1);
         }else
 		{
-			SingletonBase<PlayerData>.Instance.SetEveryLevelScoreLiBaoSate(true);
+			PlayerData.Instance.SetEveryLevelScoreLiBaoSate(true);
 		}
 
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 
 		string gifts = GamePayGiftData.Instance.GetGiftStr (GiftType);
 		string[] giftNum = gifts.Split ('|');
@@ -344,7 +344,7 @@ public class GamePayBox : MonoBehaviour
 			int itemNum = int.Parse(itemStr[1]);
 			string itemType = AwardData.Instance.GetItemType(int.Parse(itemStr[0]));
 
-			SingletonBase<PlayerData>.Instance.AddItemNum(itemType,itemNum);
+			PlayerData.Instance.AddItemNum(itemType,itemNum);
 		}
 
 		// The back key is turned off while the reward effect plays.
@@ -354,20 +354,20 @@ public class GamePayBox : MonoBehaviour
 		Hide ();
 		// The event count is the gift type's integer value minus 2.
 		CollectInfoEvent.SendEventWithCount (CollectInfoEvent.EventType.Purchase_light_, ((int)GiftType-2).ToString(), new string[]{
-			"用户钻石数.",SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
+			"用户钻石数.",PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
 		});
     }
 	public void BackOnClick()
     {
 		CollectInfoEvent.SendEvent (CollectInfoEvent.EventType.KuiZeng_Close, new string[]{"用户钻石数",
-			SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()});
+			PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()});
 
 		StopCoroutine ("StartCountDown");
         if (IsGuanqiaLibao)
         {
             // On levels 1 and 2 the back key takes the pack instead of closing, until it has been
             // taken once.
-            if (SingletonBase<PlayerData>.Instance.GetSelectedLevel() == 1 || SingletonBase<PlayerData>.Instance.GetSelectedLevel() == 2)
+            if (PlayerData.Instance.GetSelectedLevel() == 1 || PlayerData.Instance.GetSelectedLevel() == 2)
             {
 				if(!isGeted)
 				{
@@ -382,13 +382,13 @@ public class GamePayBox : MonoBehaviour
 	void CloseBtOnClick()
 	{
 		CollectInfoEvent.SendEvent (CollectInfoEvent.EventType.KuiZeng_Close, new string[]{"用户钻石数",
-			SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()});
+			PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()});
 
         if (IsGuanqiaLibao)
         {
             // On levels 1 and 2 the close button also takes the pack instead of closing, with no
             // isGeted check as on the back key.
-            if (SingletonBase<PlayerData>.Instance.GetSelectedLevel() == 1 || SingletonBase<PlayerData>.Instance.GetSelectedLevel() == 2)
+            if (PlayerData.Instance.GetSelectedLevel() == 1 || PlayerData.Instance.GetSelectedLevel() == 2)
             {
                 BuyDisountGift();
                 return;

@@ -11,7 +11,7 @@ public class GameResumeBox : MonoBehaviour {
 	}
     public void Show()
     {
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
         GameBackClickManage.Instance.AndroidBackKeyEnable = false;
         StartCoroutine("StartNumberEffect");
     }
@@ -40,8 +40,8 @@ public class GameResumeBox : MonoBehaviour {
         // The back key and UI input return only after the countdown ends.
         NumberText.gameObject.SetActive(false);
         GameBackClickManage.Instance.AndroidBackKeyEnable = true;
-        MonoSingletonBase<GameData>.Instance.IsPause = false;
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+        GameData.Instance.IsPause = false;
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
     }
     /// <summary>
     /// Resumes at once, restoring the same state as the end of the countdown.
@@ -49,7 +49,7 @@ public class GameResumeBox : MonoBehaviour {
     public void ResumeGame()
     {
         GameBackClickManage.Instance.AndroidBackKeyEnable = true;
-        MonoSingletonBase<GameData>.Instance.IsPause = false;
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
+        GameData.Instance.IsPause = false;
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.UI);
     }
 }

@@ -110,7 +110,7 @@ public class GameShopBox : MonoBehaviour
     public void Show()
     {
     	GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ShopBox;
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
 		     gameObject.SetActive(true);
 		     BlackBGControl.Instance.ShowBlackBG(80, playTime, 0.5f, EventLayer.ThirdDialog);
 		     EnterAnim();
@@ -158,7 +158,7 @@ public class GameShopBox : MonoBehaviour
     private void HideCall()
     {
         gameObject.SetActive(false);
-        MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
+        GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
     }
 
     private void QuitAnim()

@@ -33,8 +33,8 @@ public class GameStart : MonoBehaviour
 		protectShieldBox.Init();
 		scoreBox.Init();
 
-		PlayerData playerData = SingletonBase<PlayerData>.Instance;
-		GameData gameData = MonoSingletonBase<GameData>.Instance;
+		PlayerData playerData = PlayerData.Instance;
+		GameData gameData = GameData.Instance;
 		gameData.IsWuJingMode = playerData.GetGameMode().CompareTo("WuJin") == 0;
 		gameData.selectedModelId = playerData.GetSelectedModel();
 		gameData.runSpeed = startRunSpeed;
@@ -46,8 +46,8 @@ public class GameStart : MonoBehaviour
 		gameData.CurEnergyNum = 0;
 		GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.Game;
 
-		MonoSingletonBase<CreateRoadManage>.Instance.CreateRoad(RoadType.Straight, CreateRoadManage.EachRoadLength, true);
-		MonoSingletonBase<CreateItemGroupManage>.Instance.Init();
+		CreateRoadManage.Instance.CreateRoad(RoadType.Straight, CreateRoadManage.EachRoadLength, true);
+		CreateItemGroupManage.Instance.Init();
 		gameData.isStartRun = true;
 	}
 }

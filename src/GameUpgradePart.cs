@@ -64,7 +64,7 @@ public class GameUpgradePart : MonoBehaviour
 
         modelId = id;
         level = IDTool.GetLevel(modelId);
-        ManJiPersent = SingletonBase<PlayerData>.Instance.GetManJiPercent(modelId/100);
+        ManJiPersent = PlayerData.Instance.GetManJiPercent(modelId/100);
         maxLevel = ModelData.Instance.GetMaxLevel(modelId);
 
         // Only below max level are the next-level rows (modelId + 1) read, so the max-level branch
@@ -85,7 +85,7 @@ public class GameUpgradePart : MonoBehaviour
             upgradeBtn.enabled = true;
 
             //附魔升级后的坐标按钮
-            if(SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayType.OneKeyToFullLevel))
+            if(PayJsonData.Instance.GetIsActivedState(PayType.OneKeyToFullLevel))
             {
                 upgradeUpgradeGObj.transform.localPosition = new Vector3(-115,-80,0);
                 upgradeFullLevel.SetActive(true);
@@ -209,9 +209,9 @@ public class GameUpgradePart : MonoBehaviour
         // This keeps the family part and replaces the level with maxLevel. For example, 305 with
         // maxLevel 10 becomes 310.
         modelId = (modelId / 100)*100 + maxLevel;
-        MonoSingletonBase<GameData>.Instance.selectedModelId = modelId;
+        GameData.Instance.selectedModelId = modelId;
 
-        SingletonBase<PlayerData>.Instance.UpdateModelState(modelId);
+        PlayerData.Instance.UpdateModelState(modelId);
 
         Init(modelId);
     }
@@ -224,23 +224,23 @@ public class GameUpgradePart : MonoBehaviour
         if (upgradeType.CompareTo("Coin") == 0)
         {
             // If the balance is short, the gift box opens and nothing is spent or upgraded.
-            if (upgradeCount > SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Coin))
+            if (upgradeCount > PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin))
             {
                 GameGiftBox.Instance.Show(PlayerData.ItemType.Coin, false);
                 return;
             }
 
-            SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Coin, upgradeCount);
+            PlayerData.Instance.ReduceItemNum(PlayerData.ItemType.Coin, upgradeCount);
         }
         else if (upgradeType.CompareTo("Jewel") == 0)
         {
-            if (upgradeCount > SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel))
+            if (upgradeCount > PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel))
             {
                 GameGiftBox.Instance.Show(PlayerData.ItemType.Jewel, false);
                 return;
             }
 
-            SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, upgradeCount);
+            PlayerData.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, upgradeCount);
         }
         else if (upgradeType.CompareTo("Money") == 0)
         {
@@ -257,11 +257,11 @@ public class GameUpgradePart : MonoBehaviour
     {
         // This assumes the next level's id is exactly modelId + 1, matching the lookups in Init.
         modelId++;
-        MonoSingletonBase<GameData>.Instance.selectedModelId = modelId;
+        GameData.Instance.selectedModelId = modelId;
 
         Init(modelId);
         modelBox.UpgradeModel(modelId);
-        SingletonBase<PlayerData>.Instance.UpdateModelState(modelId);
+        PlayerData.Instance.UpdateModelState(modelId);
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Upgrade_aoteman, new string[] { "升级奥特曼情况", ModelData.Instance.GetName(modelId) + "_" + modelId });
     }
 

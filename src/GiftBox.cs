@@ -35,9 +35,9 @@ public class GiftBox : MonoBehaviour
 		DescText.text = GiftData.Instance.GetDesc(giftId);
 		IconSprite.SetSprite(GiftData.Instance.GetIconName(giftId));
 		CountText.text = "X" + GiftData.Instance.GetCount(giftId);
-		if (SingletonBase<PayJsonData>.Instance.GetIsJsonCtrlBt())
+		if (PayJsonData.Instance.GetIsJsonCtrlBt())
 		{
-			PayBtText.text = SingletonBase<PayJsonData>.Instance.GetButtonText(PayType.Shop, GiftData.Instance.GetCost(giftId));
+			PayBtText.text = PayJsonData.Instance.GetButtonText(PayType.Shop, GiftData.Instance.GetCost(giftId));
 		}
 		else
 		{
@@ -58,7 +58,7 @@ public class GiftBox : MonoBehaviour
 	{
 		if (result.CompareTo("Success") == 0)
 		{
-			SingletonBase<PlayerData>.Instance.AddItemNum(giftType, GiftData.Instance.GetCount(giftId));
+			PlayerData.Instance.AddItemNum(giftType, GiftData.Instance.GetCount(giftId));
 			Hide(result);
 		}
 		else

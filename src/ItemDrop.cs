@@ -51,20 +51,20 @@ public class ItemDrop : MonoBehaviour
         switch (type)
         {
             case ItemDropType.DiQiXi:
-                MonoSingletonBase<GameData>.Instance.DiQiXiConut ++;
+                GameData.Instance.DiQiXiConut ++;
 
                 break;
             case ItemDropType.FengQiXi:
-                MonoSingletonBase<GameData>.Instance.FengQiXiConut ++;
+                GameData.Instance.FengQiXiConut ++;
                 break;
             case ItemDropType.GuangQiXi:
-                MonoSingletonBase<GameData>.Instance.GuangQiXiConut +=1;
+                GameData.Instance.GuangQiXiConut +=1;
                 break;
             case ItemDropType.HuoQiXi:
-                MonoSingletonBase<GameData>.Instance.HuoQiXiConut += 1;
+                GameData.Instance.HuoQiXiConut += 1;
                 break;
             case ItemDropType.JinQiXi:
-                MonoSingletonBase<GameData>.Instance.JinQiXiConut++;
+                GameData.Instance.JinQiXiConut++;
 
                 break;
         }

@@ -18,7 +18,7 @@ public class ItemGift : MonoBehaviour
             // Returned to the pool before the purchase box shows and the game pauses.
             itemPool.Despawn(transform);
             GamePayBox.Instance.Show(true);
-            MonoSingletonBase<GameData>.Instance.IsPause = true;
+            GameData.Instance.IsPause = true;
 
         }
     }

@@ -52,24 +52,24 @@ public class ItemGroup : MonoBehaviour
         // and then the event is not long; endless mode always uses full length and a long event.
         if (ItemGroupData.Instance.GetSpeciaEvents(Id) == 1)
         {   
-            if (!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+            if (!GameData.Instance.IsWuJingMode)
             {
-                if (!LevelData.Instance.GetIsShowLevelGift(SingletonBase<PlayerData>.Instance.GetSelectedLevel()) || SingletonBase<PlayerData>.Instance.GetEveryLevelLiBaoSate()==1)
+                if (!LevelData.Instance.GetIsShowLevelGift(PlayerData.Instance.GetSelectedLevel()) || PlayerData.Instance.GetEveryLevelLiBaoSate()==1)
                 {
                     itemGroupLength = ItemGroupData.Instance.GetItemGroupLength(Id) - 128;
-                    MonoSingletonBase<GameData>.Instance.isSpecialEventLong = false;
+                    GameData.Instance.isSpecialEventLong = false;
                 }
                   
                 else
                 {
                     itemGroupLength = ItemGroupData.Instance.GetItemGroupLength(Id);
-                    MonoSingletonBase<GameData>.Instance.isSpecialEventLong = true;
+                    GameData.Instance.isSpecialEventLong = true;
                 }
             }
             else
             {
                 itemGroupLength = ItemGroupData.Instance.GetItemGroupLength(Id);
-                MonoSingletonBase<GameData>.Instance.isSpecialEventLong = true;
+                GameData.Instance.isSpecialEventLong = true;
             
             }
 

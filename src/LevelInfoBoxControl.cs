@@ -68,13 +68,13 @@ public class LevelInfoBoxControl : UIBoxBase
 
 	private void HideCall ()
 	{
-		MonoSingletonBase<EventLayerController>.Instance.SetEventLayer (EventLayer.UI);
+		EventLayerController.Instance.SetEventLayer (EventLayer.UI);
 		gameObject.SetActive (false);
 	}
 	
 	public void InitLevelInfoBox ()
 	{
-		CurLevel = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+		CurLevel = PlayerData.Instance.GetSelectedLevel();
 		SetLevelTarget ();	
 		SetLevelDiaoluo ();
 		SetLevelAward ();
@@ -168,7 +168,7 @@ public class LevelInfoBoxControl : UIBoxBase
 		
 		// Stars up to the player's recorded star state show the GetButton; higher stars keep it
 		// hidden.
-		int starLock = SingletonBase<PlayerData>.Instance.GetLevelStarState (CurLevel);
+		int starLock = PlayerData.Instance.GetLevelStarState (CurLevel);
 		
 		GameObject getBt = AwardGOList [star - 1].FindChild ("GetButton").gameObject;
 		

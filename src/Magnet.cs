@@ -17,7 +17,7 @@ public class Magnet : PropsBase
     public override void GetItem()
     {
         // Magnet time is the base time scaled by the bonus factor.
-        PlayerController.Instance.StartMagnetCheck(GameData.MagnetUseTime * MonoSingletonBase<GameData>.Instance.MagnetUseTimeAddPercent);
+        PlayerController.Instance.StartMagnetCheck(GameData.MagnetUseTime * GameData.Instance.MagnetUseTimeAddPercent);
         HideObj();
     }
 

@@ -15,12 +15,12 @@ public class MissionState : MonoSingletonBase<MissionState>
 	public IEnumerator DelayCheckWin()
 	{
 		yield return new WaitForSeconds(checkWinDelay);
-		if (MonoSingletonBase<GameData>.Instance.IsDead || MonoSingletonBase<GameData>.Instance.isWin)
+		if (GameData.Instance.IsDead || GameData.Instance.isWin)
 		{
 			yield break;
 		}
-		MonoSingletonBase<GameData>.Instance.isWin = true;
-		MonoSingletonBase<CreateItemGroupManage>.Instance.Win();
+		GameData.Instance.isWin = true;
+		CreateItemGroupManage.Instance.Win();
 		yield return new WaitForSeconds(showScoreDelay);
 		ScoreBox.Instance.Show();
 	}

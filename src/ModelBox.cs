@@ -24,8 +24,8 @@ public class ModelBox : UIBoxBase
         gameObject.SetActive(true);
         ShowModelInfo();
         moneyBox.Show(Back);
-        aoteJiazhu.gameObject.SetActive((ModelData.Instance.GetDataRow() / 5) > SingletonBase<PlayerData>.Instance.GetModelState().Length
-            && SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayType.AoteFamily));
+        aoteJiazhu.gameObject.SetActive((ModelData.Instance.GetDataRow() / 5) > PlayerData.Instance.GetModelState().Length
+            && PayJsonData.Instance.GetIsActivedState(PayType.AoteFamily));
     }
 
     public override void Hide()
@@ -52,7 +52,7 @@ public class ModelBox : UIBoxBase
     {
         upgradePart.gameObject.SetActive(false);
         modelInfo.gameObject.SetActive(true);
-        modelInfo.Init(SingletonBase<PlayerData>.Instance.GetSelectedModel());
+        modelInfo.Init(PlayerData.Instance.GetSelectedModel());
     }
 
     public void ChangeToUpgradePart()

@@ -27,7 +27,7 @@ public class MovingObstacle : ObstacleBase
         while (gameObject.activeInHierarchy)
         {
             // Holds position while paused, before the run starts, or after death.
-            while (MonoSingletonBase<GameData>.Instance.IsPause || !MonoSingletonBase<GameData>.Instance.isStartRun || MonoSingletonBase<GameData>.Instance.IsDead)
+            while (GameData.Instance.IsPause || !GameData.Instance.isStartRun || GameData.Instance.IsDead)
             {
 
                 yield return 0;

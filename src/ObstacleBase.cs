@@ -35,7 +35,7 @@ public class ObstacleBase : ItemBase
 
     public override void GetItem()
     {
-        GameData gameData = MonoSingletonBase<GameData>.Instance;
+        GameData gameData = GameData.Instance;
         if (!IsHertPlayer || gameData.IsDead)
         {
             return;
@@ -64,7 +64,7 @@ public class ObstacleBase : ItemBase
         Vector3 flyPos = transform.position - PlayerController.Instance.transform.position;
         HOTween.To(transform, 0.5f, new TweenParms().Prop("localPosition", transform.localPosition + new Vector3(flyPos.x >= 0 ? 10 : -10, 10, 30)));
         HitScreenEffect.Instance.ShowHitEffect(flyPos);
-        MonoSingletonBase<GameData>.Instance.CurEnergyNum += GameData.EnergyPerKill;
+        GameData.Instance.CurEnergyNum += GameData.EnergyPerKill;
         Transform particle = TipPoolManager.Instance.TipObjPool.Spawn("ItemParticle");
         particle.position = transform.position;
         particle.GetComponent<ItemParticle>().PlayParticle(TipType.Power, (int)GameData.EnergyPerKill, TipPoolManager.Instance.TipObjPool);
@@ -77,7 +77,7 @@ public class ObstacleBase : ItemBase
     /// </summary>
     private void Drop()
     {
-        string[] diaoluoArr = LevelData.Instance.GetLevelDiaoluoStr(SingletonBase<PlayerData>.Instance.GetSelectedLevel()).Split('|');
+        string[] diaoluoArr = LevelData.Instance.GetLevelDiaoluoStr(PlayerData.Instance.GetSelectedLevel()).Split('|');
         ItemDropType type = dropTypes[diaoluoArr[Random.Range(0, diaoluoArr.Length)].Split('=')[2]];
         Transform drop = ItemDrop.Instance.PlaceItem(type, transform.position);
         HOTween.To(drop, 0.5f, new TweenParms().Prop("localPosition", ItemDrop.Instance.playerPlanePos).OnComplete(() =>

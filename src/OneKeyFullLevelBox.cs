@@ -55,7 +55,7 @@ public class OneKeyFullLevelBox : MonoBehaviour
 
         // Dialog layer takes input while the popup is open; HideSecondSure gives it back to the UI
         // layer.
-        MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
+        EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
         BlackBGControl.Instance.ShowBlackBG(59, 0.0f, 0.5f, EventLayer.UI);
 
         float closeBtScale = PayJsonData.Instance.GetCloseBtScale(PayType.AoteFamily);
@@ -103,7 +103,7 @@ public class OneKeyFullLevelBox : MonoBehaviour
         HOTween.To(transform, playTime,
             new TweenParms().Prop("localPosition", -hidePos).Ease(EaseType.EaseInOutBack).OnComplete(HideCall));
 
-        MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+        EventLayerController.Instance.SetEventLayer(EventLayer.UI);
         BlackBGControl.Instance.HideBlackBG(0.0f);
     }
 

@@ -14,9 +14,9 @@ public class PauseBox : MonoBehaviour
 
 	public void Show()
 	{
-		MonoSingletonBase<GameData>.Instance.IsPause = true;
+		GameData.Instance.IsPause = true;
 		GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.PauseBox;
-		MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
+		GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.Dialog);
 		BlackBGControl.Instance.ShowBlackBG(50, 0.3f, 0.5f, EventLayer.Dialog);
 		gameObject.SetActive(true);
 	}

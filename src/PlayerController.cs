@@ -47,7 +47,7 @@ public class PlayerController : MonoBehaviour
 
 	void Update()
 	{
-		GameData gameData = MonoSingletonBase<GameData>.Instance;
+		GameData gameData = GameData.Instance;
 		if (!gameData.isStartRun || gameData.IsPause || gameData.IsDead)
 		{
 			return;
@@ -83,12 +83,12 @@ public class PlayerController : MonoBehaviour
 	void StartAction(PlayerState state)
 	{
 		actionCountDown = actionTime;
-		MonoSingletonBase<GameData>.Instance.CurPlayerState = state;
+		GameData.Instance.CurPlayerState = state;
 	}
 
 	void CheckNearItems()
 	{
-		foreach (Transform group in MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList.ToArray())
+		foreach (Transform group in CreateItemGroupManage.Instance.itemGroupList.ToArray())
 		{
 			foreach (Transform item in group.GetComponent<ItemGroup>().itemList.ToArray())
 			{
@@ -127,7 +127,7 @@ public class PlayerController : MonoBehaviour
 			multipleCoinTime -= delta;
 			if (multipleCoinTime <= 0)
 			{
-				gameData.CoinMultiple = SingletonBase<PlayerData>.Instance.GetForeverMultipleCoin() == 1 ? 2 : 1;
+				gameData.CoinMultiple = PlayerData.Instance.GetForeverMultipleCoin() == 1 ? 2 : 1;
 			}
 		}
 		if (flyTime > 0)
@@ -143,7 +143,7 @@ public class PlayerController : MonoBehaviour
 
 	void OnTriggerEnter(Collider col)
 	{
-		GameData gameData = MonoSingletonBase<GameData>.Instance;
+		GameData gameData = GameData.Instance;
 		if (gameData.IsDead)
 		{
 			return;
@@ -157,8 +157,8 @@ public class PlayerController : MonoBehaviour
 			{
 				playedItems.Remove(item.GetComponent<ItemBase>());
 			}
-			MonoSingletonBase<CreateItemGroupManage>.Instance.RemoveItemGroup(group);
-			MonoSingletonBase<CreateItemGroupManage>.Instance.CreateRandomItemGroup();
+			CreateItemGroupManage.Instance.RemoveItemGroup(group);
+			CreateItemGroupManage.Instance.CreateRandomItemGroup();
 			return;
 		}
 
@@ -203,13 +203,13 @@ public class PlayerController : MonoBehaviour
 	public void StartMultipleCoin(float time)
 	{
 		multipleCoinTime = time;
-		MonoSingletonBase<GameData>.Instance.CoinMultiple = 2;
+		GameData.Instance.CoinMultiple = 2;
 	}
 
 	public void StartFly(float time)
 	{
 		flyTime = time;
-		MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.Fly;
+		GameData.Instance.CurPlayerState = PlayerState.Fly;
 	}
 
 	/// <summary>
@@ -228,10 +228,10 @@ public class PlayerController : MonoBehaviour
 		protectShieldTime = time;
 		PlayerUI.Instance.ProtectShieldParticle.gameObject.SetActive(true);
 		PlayerUI.Instance.ProtectShieldParticle.Play();
-		int shieldNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.ProtectShield);
+		int shieldNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield);
 		if (shieldNum > 0)
 		{
-			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.ProtectShield, shieldNum - 1);
+			PlayerData.Instance.SetItemNum(PlayerData.ItemType.ProtectShield, shieldNum - 1);
 		}
 	}
 
@@ -242,13 +242,13 @@ public class PlayerController : MonoBehaviour
 
 	public void Enlarge()
 	{
-		MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.Enlarge;
+		GameData.Instance.CurPlayerState = PlayerState.Enlarge;
 		transform.localScale = Vector3.one * 2;
 	}
 
 	public void Recovery()
 	{
-		MonoSingletonBase<GameData>.Instance.CurPlayerState = PlayerState.Run;
+		GameData.Instance.CurPlayerState = PlayerState.Run;
 		transform.localScale = Vector3.one;
 	}
 }

@@ -19,15 +19,15 @@ public class PlayerInfo : MonoBehaviour
 	void OnEnable()
 	{
 		Instance = this;
-		MonoSingletonBase<GameData>.Instance.PlayerHPEvent += PlayerHPCountChange;
-		MonoSingletonBase<GameData>.Instance.PlayerEnergyEvent += PlayerEnergyChange;
-		playerIcon.SetSprite(ModelData.Instance.GetPlayerIcon(SingletonBase<PlayerData>.Instance.GetSelectedModel()));
+		GameData.Instance.PlayerHPEvent += PlayerHPCountChange;
+		GameData.Instance.PlayerEnergyEvent += PlayerEnergyChange;
+		playerIcon.SetSprite(ModelData.Instance.GetPlayerIcon(PlayerData.Instance.GetSelectedModel()));
 	}
 
 	void OnDisable()
 	{
-		MonoSingletonBase<GameData>.Instance.PlayerHPEvent -= PlayerHPCountChange;
-		MonoSingletonBase<GameData>.Instance.PlayerEnergyEvent -= PlayerEnergyChange;
+		GameData.Instance.PlayerHPEvent -= PlayerHPCountChange;
+		GameData.Instance.PlayerEnergyEvent -= PlayerEnergyChange;
 	}
 	
 	void PlayerHPCountChange(float hpNum)
@@ -56,7 +56,7 @@ public class PlayerInfo : MonoBehaviour
 	
 	bool IsCanEnlarge()
 	{
-		if(MonoSingletonBase<GameData>.Instance.curPlayerState != PlayerState.Run)
+		if(GameData.Instance.curPlayerState != PlayerState.Run)
 			return false;
 		return true;
 	}
@@ -67,7 +67,7 @@ public class PlayerInfo : MonoBehaviour
 		{
 			case PlayerState.Run:
 				StartCountDownEnergy();
-				MonoSingletonBase<GameData>.Instance.PlayerStateChangeEvent -= ChangePlayerState;
+				GameData.Instance.PlayerStateChangeEvent -= ChangePlayerState;
 				break;
 		}
 	}
@@ -80,7 +80,7 @@ public class PlayerInfo : MonoBehaviour
 		}
 		else
 		{
-			MonoSingletonBase<GameData>.Instance.PlayerStateChangeEvent += ChangePlayerState;
+			GameData.Instance.PlayerStateChangeEvent += ChangePlayerState;
 		}
 	}
 	
@@ -90,9 +90,9 @@ public class PlayerInfo : MonoBehaviour
 		EnergyPS.Play();
 		StopCoroutine("CountDown");
 		isEnergyCountDown = true;
-		countValue = GameData.EnlargeTime * MonoSingletonBase<GameData>.Instance.EnlargeTimeAddPercent;
+		countValue = GameData.EnlargeTime * GameData.Instance.EnlargeTimeAddPercent;
 		countSumValue = countValue;
-		MonoSingletonBase<GameData>.Instance.CurEnergyNum = 0;
+		GameData.Instance.CurEnergyNum = 0;
 		PlayerController.Instance.Enlarge();
 		StartCoroutine("CountDown");
 	}
@@ -101,7 +101,7 @@ public class PlayerInfo : MonoBehaviour
 	{
 		while(countValue > 0)
 		{
-			while(MonoSingletonBase<GameData>.Instance.IsPause)
+			while(GameData.Instance.IsPause)
 			{
 				yield return 0;
 			}

@@ -46,7 +46,7 @@ public class PlayerUI : MonoBehaviour
 	
 	public void ShowSpecialEventSkill()
 	{
-		if(MonoSingletonBase<GameData>.Instance.speicalEventType == ItemType.AwardEvent)
+		if(GameData.Instance.speicalEventType == ItemType.AwardEvent)
 		{
 			SpecialEventSkillMagnetItemData.Init(PlayerData.ItemType.Magnet);
 			SpecialEventSkillMagnetItemData.gameObject.SetActive(true);
@@ -63,7 +63,7 @@ public class PlayerUI : MonoBehaviour
 		SpeicalEventSkillParticle.gameObject.SetActive(true);
 		SpeicalEventSkillParticle.Play();
 		
-		MonoSingletonBase<GameData>.Instance.StartCoroutine(MonoSingletonBase<GameData>.Instance.HideSpecialEventSkillPannel(6));
+		GameData.Instance.StartCoroutine(GameData.Instance.HideSpecialEventSkillPannel(6));
 	}
 	
 	public void HideSpecialEventSkill()
@@ -88,17 +88,17 @@ public class PlayerUI : MonoBehaviour
 	
 	void UseMagnetOnClick ()
 	{
-		if(MonoSingletonBase<GameData>.Instance.curPlayerState == PlayerState.Enlarge)
+		if(GameData.Instance.curPlayerState == PlayerState.Enlarge)
 		{
 			return;
 		}
 		
-		if(SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+		if(PlayerData.Instance.GetNewPlayerState())
 		{
 			return;
 		}
 		
-		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		if(GameData.Instance.IsDead)
 		{
 			return;
 		}
@@ -108,18 +108,18 @@ public class PlayerUI : MonoBehaviour
 			HideSpecialEventSkill();
 		}
 
-		magnetNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Magnet);
+		magnetNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Magnet);
 		if(magnetNum <= 0)
 		{
 			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(7));
-			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(BuySkillData.Instance.GetBuyType(7));
+			int iAmountData = PlayerData.Instance.GetItemNum(BuySkillData.Instance.GetBuyType(7));
 			if(iAmountData >= iNeedAmountJewelToBuy)
 			{
-				SingletonBase<PlayerData>.Instance.ReduceItemNum(BuySkillData.Instance.GetBuyType(7), iNeedAmountJewelToBuy);
+				PlayerData.Instance.ReduceItemNum(BuySkillData.Instance.GetBuyType(7), iNeedAmountJewelToBuy);
 			}
 			else
 			{
-				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameData.Instance.IsPause = true;
 				GameGiftBox.Instance.Show((PlayerData.ItemType)(int)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(7)),true);
 				click_type = PlayerData.ItemType.Magnet;
 				return;
@@ -128,15 +128,15 @@ public class PlayerUI : MonoBehaviour
 		else
 		{
 			magnetNum -= 1;
-			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.Magnet, magnetNum);
+			PlayerData.Instance.SetItemNum(PlayerData.ItemType.Magnet, magnetNum);
 			
-			if(!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+			if(!GameData.Instance.IsWuJingMode)
 			{
-				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.UseMagnet, "寻宝模式中每一关主动使用磁铁的情况.", "Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.UseMagnet, "寻宝模式中每一关主动使用磁铁的情况.", "Level_" + PlayerData.Instance.GetSelectedLevel());
 			}
 		}
 		
-		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+		GameData.Instance.UsePropsCounts += 1;
 		
 		PlayerController.Instance.StartMagnetCheck(GameData.MagnetUseTime);
 		
@@ -147,17 +147,17 @@ public class PlayerUI : MonoBehaviour
 
 	void UseShieldOnClick ()
 	{
-		if(MonoSingletonBase<GameData>.Instance.curPlayerState == PlayerState.Enlarge)
+		if(GameData.Instance.curPlayerState == PlayerState.Enlarge)
 		{
 			return;
 		}
 		
-		if(SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+		if(PlayerData.Instance.GetNewPlayerState())
 		{
 			return;
 		}
 		
-		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		if(GameData.Instance.IsDead)
 		{
 			return;
 		}
@@ -176,21 +176,21 @@ public class PlayerUI : MonoBehaviour
 	
 	void UseMustKillOnClick ()
 	{
-		if(MonoSingletonBase<GameData>.Instance.curPlayerState == PlayerState.Enlarge)
+		if(GameData.Instance.curPlayerState == PlayerState.Enlarge)
 		{
 			return;
 		}
-		if(MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Fly || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.PreFly || MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.SpringJump)
+		if(GameData.Instance.CurPlayerState == PlayerState.Fly || GameData.Instance.CurPlayerState == PlayerState.PreFly || GameData.Instance.CurPlayerState == PlayerState.SpringJump)
 		{
 			return;
 		}
 
-		if(SingletonBase<PlayerData>.Instance.GetNewPlayerState())
+		if(PlayerData.Instance.GetNewPlayerState())
 		{
 			return;
 		}
 		
-		if( MonoSingletonBase<GameData>.Instance.IsDead)
+		if( GameData.Instance.IsDead)
 		{
 			return;
 		}
@@ -200,18 +200,18 @@ public class PlayerUI : MonoBehaviour
 			HideSpecialEventSkill();
 		}
 
-		MustKillNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.MustKill);
+		MustKillNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.MustKill);
 		if(MustKillNum <= 0)
 		{
 			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(6));
-			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(BuySkillData.Instance.GetBuyType(6));
+			int iAmountData = PlayerData.Instance.GetItemNum(BuySkillData.Instance.GetBuyType(6));
 			if(iAmountData >= iNeedAmountJewelToBuy)
 			{
-				SingletonBase<PlayerData>.Instance.ReduceItemNum(BuySkillData.Instance.GetBuyType(6), iNeedAmountJewelToBuy);
+				PlayerData.Instance.ReduceItemNum(BuySkillData.Instance.GetBuyType(6), iNeedAmountJewelToBuy);
 			}
 			else
 			{
-				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameData.Instance.IsPause = true;
 				GameGiftBox.Instance.Show((PlayerData.ItemType)(int)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(6)),true);
 				click_type = PlayerData.ItemType.MustKill;
 				return;
@@ -220,15 +220,15 @@ public class PlayerUI : MonoBehaviour
 		else
 		{
 			MustKillNum -= 1;
-			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.MustKill, MustKillNum);
+			PlayerData.Instance.SetItemNum(PlayerData.ItemType.MustKill, MustKillNum);
 			
-			if(!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+			if(!GameData.Instance.IsWuJingMode)
 			{
-				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.UseMustKill, "寻宝模式中每一关主动使用必杀的情况.", "Level_" + SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.UseMustKill, "寻宝模式中每一关主动使用必杀的情况.", "Level_" + PlayerData.Instance.GetSelectedLevel());
 			}
 		}
 
-		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+		GameData.Instance.UsePropsCounts += 1;
 
 		PlayerController.Instance.StartMustKillSkill(GameData.MustKillDistance);
 		
@@ -239,25 +239,25 @@ public class PlayerUI : MonoBehaviour
 
 	void UseMultipleCoinOnClick ()
 	{
-		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		if(GameData.Instance.IsDead)
 		{
 			return;
 		}
 		
 
-		multipleCoinNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.MultipleCoin);
+		multipleCoinNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.MultipleCoin);
 		if(multipleCoinNum <= 0)
 		{
 			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(5));
 			
-			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel);
+			int iAmountData = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel);
 			if(iAmountData >= iNeedAmountJewelToBuy)
 			{
-				SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, iNeedAmountJewelToBuy);
+				PlayerData.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, iNeedAmountJewelToBuy);
 			}
 			else
 			{
-				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameData.Instance.IsPause = true;
 				GameGiftBox.Instance.Show(PlayerData.ItemType.Jewel,true);
 				click_type = PlayerData.ItemType.MultipleCoin;
 				return;
@@ -267,10 +267,10 @@ public class PlayerUI : MonoBehaviour
 		else
 		{
 			multipleCoinNum -= 1;
-			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.MultipleCoin, multipleCoinNum);
+			PlayerData.Instance.SetItemNum(PlayerData.ItemType.MultipleCoin, multipleCoinNum);
 		}
 		
-		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+		GameData.Instance.UsePropsCounts += 1;
 
 		PlayerController.Instance.StartMultipleCoin(GameData.MultipleCoinUseTime);
 		
@@ -282,23 +282,23 @@ public class PlayerUI : MonoBehaviour
 
 	void UseAircraftOnClick ()
 	{
-		if(MonoSingletonBase<GameData>.Instance.IsDead)
+		if(GameData.Instance.IsDead)
 		{
 			return;
 		}
 		
-		AircraftNum = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Aircraft);
+		AircraftNum = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Aircraft);
 		if(AircraftNum <= 0)
 		{
 			int iNeedAmountJewelToBuy = int.Parse(BuySkillData.Instance.GetCost(4));
-			int iAmountData = SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel);
+			int iAmountData = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel);
 			if(iAmountData >= iNeedAmountJewelToBuy)
 			{
-				SingletonBase<PlayerData>.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, iNeedAmountJewelToBuy);
+				PlayerData.Instance.ReduceItemNum(PlayerData.ItemType.Jewel, iNeedAmountJewelToBuy);
 			}
 			else
 			{
-				MonoSingletonBase<GameData>.Instance.IsPause = true;
+				GameData.Instance.IsPause = true;
 				GameGiftBox.Instance.Show(PlayerData.ItemType.Jewel,true);
 				click_type = PlayerData.ItemType.Aircraft;
 				return;
@@ -308,10 +308,10 @@ public class PlayerUI : MonoBehaviour
 		else
 		{
 			AircraftNum -= 1;
-			SingletonBase<PlayerData>.Instance.SetItemNum(PlayerData.ItemType.Aircraft, AircraftNum);
+			PlayerData.Instance.SetItemNum(PlayerData.ItemType.Aircraft, AircraftNum);
 		}
 		
-		MonoSingletonBase<GameData>.Instance.UsePropsCounts += 1;
+		GameData.Instance.UsePropsCounts += 1;
 
 		PlayerController.Instance.StartFly(GameData.AircraftTime);
 		
@@ -323,7 +323,7 @@ public class PlayerUI : MonoBehaviour
 	
 	public void BuyPropsCallBack(string result)
 	{
-		MonoSingletonBase<GameData>.Instance.IsPause = false;
+		GameData.Instance.IsPause = false;
 		if(result.CompareTo("Success") == 0)
 		{
 			switch(click_type)
@@ -353,20 +353,20 @@ public class PlayerUI : MonoBehaviour
 
 	void OnEnable ()
 	{
-		SingletonBase<PlayerData>.Instance.MagnetChangeEvent += MagnetChange;
-		SingletonBase<PlayerData>.Instance.MultipleCoinChangeEvent += MultipleChange;
-		SingletonBase<PlayerData>.Instance.SheildChangeEvent += SheildChange;
-		SingletonBase<PlayerData>.Instance.MustKillChangeEvent += MustKillChange;
-		SingletonBase<PlayerData>.Instance.AircraftChangeEvent += AircraftChange;
+		PlayerData.Instance.MagnetChangeEvent += MagnetChange;
+		PlayerData.Instance.MultipleCoinChangeEvent += MultipleChange;
+		PlayerData.Instance.SheildChangeEvent += SheildChange;
+		PlayerData.Instance.MustKillChangeEvent += MustKillChange;
+		PlayerData.Instance.AircraftChangeEvent += AircraftChange;
 	}
 	
 	void OnDisable()
 	{
-		SingletonBase<PlayerData>.Instance.MagnetChangeEvent -= MagnetChange;
-		SingletonBase<PlayerData>.Instance.MultipleCoinChangeEvent -= MultipleChange;
-		SingletonBase<PlayerData>.Instance.SheildChangeEvent -= SheildChange;
-		SingletonBase<PlayerData>.Instance.MustKillChangeEvent -= MustKillChange;
-		SingletonBase<PlayerData>.Instance.AircraftChangeEvent -= AircraftChange;
+		PlayerData.Instance.MagnetChangeEvent -= MagnetChange;
+		PlayerData.Instance.MultipleCoinChangeEvent -= MultipleChange;
+		PlayerData.Instance.SheildChangeEvent -= SheildChange;
+		PlayerData.Instance.MustKillChangeEvent -= MustKillChange;
+		PlayerData.Instance.AircraftChangeEvent -= AircraftChange;
 	}
 	
 	void MagnetChange(int magnet)
@@ -384,9 +384,9 @@ public class PlayerUI : MonoBehaviour
 	{
 		Instance.ShieldItemData.SetNumberText(sheild);
 		
-		if(sheild > 0 && MonoSingletonBase<GameData>.Instance.isStartRun && !MonoSingletonBase<GameData>.Instance.IsGameEnd && !PlayerController.Instance.CheckProtectShield())
+		if(sheild > 0 && GameData.Instance.isStartRun && !GameData.Instance.IsGameEnd && !PlayerController.Instance.CheckProtectShield())
 		{
-			PlayerController.Instance.ShowProtectShield(GameData.ProtectShieldTime * MonoSingletonBase<GameData>.Instance.ProtectShieldTimeAddPercent);
+			PlayerController.Instance.ShowProtectShield(GameData.ProtectShieldTime * GameData.Instance.ProtectShieldTimeAddPercent);
 		}
 	}
 	

@@ -20,12 +20,12 @@ public class ProtectShieldBox : MonoBehaviour
 
 	public void Show()
 	{
-		if (SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.ProtectShield) > 0)
+		if (PlayerData.Instance.GetItemNum(PlayerData.ItemType.ProtectShield) > 0)
 		{
-			PlayerController.Instance.ShowProtectShield(GameData.ProtectShieldTime * MonoSingletonBase<GameData>.Instance.ProtectShieldTimeAddPercent);
+			PlayerController.Instance.ShowProtectShield(GameData.ProtectShieldTime * GameData.Instance.ProtectShieldTimeAddPercent);
 			return;
 		}
-		MonoSingletonBase<GameData>.Instance.IsPause = true;
+		GameData.Instance.IsPause = true;
 		costText.text = BuySkillData.Instance.GetCost(shieldSkillId);
 		gameObject.SetActive(true);
 	}
@@ -34,14 +34,14 @@ public class ProtectShieldBox : MonoBehaviour
 	{
 		int cost = int.Parse(BuySkillData.Instance.GetCost(shieldSkillId));
 		string buyType = BuySkillData.Instance.GetBuyType(shieldSkillId);
-		if (SingletonBase<PlayerData>.Instance.GetItemNum(buyType) < cost)
+		if (PlayerData.Instance.GetItemNum(buyType) < cost)
 		{
 			GiftBox.Instance.Show((PlayerData.ItemType)System.Enum.Parse(typeof(PlayerData.ItemType), buyType), false);
 			return;
 		}
-		SingletonBase<PlayerData>.Instance.ReduceItemNum(buyType, cost);
+		PlayerData.Instance.ReduceItemNum(buyType, cost);
 		Hide();
-		SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.ProtectShield, 1);
+		PlayerData.Instance.AddItemNum(PlayerData.ItemType.ProtectShield, 1);
 	}
 
 	void CloseOnClick()
@@ -52,6 +52,6 @@ public class ProtectShieldBox : MonoBehaviour
 	void Hide()
 	{
 		gameObject.SetActive(false);
-		MonoSingletonBase<GameData>.Instance.IsPause = false;
+		GameData.Instance.IsPause = false;
 	}
 }

@@ -13,7 +13,7 @@ public class QuitGameBoxControl : UIBoxBase {
 
     public override void Show() {
         if(PlatformSetting.Instance.ChannelType == ChannelType.BaiDu) {
-            SingletonBase<PlayerData>.Instance.SaveData();
+            PlayerData.Instance.SaveData();
             PlatformSetting.Instance.BaiDuExitGame();
         } else {
             // Reset to the hidden spot before activating so the box never flashes at its last
@@ -57,7 +57,7 @@ public class QuitGameBoxControl : UIBoxBase {
 
     private void SureQuitOnClick() {
         // Save before quitting, since nothing runs after Application.Quit.
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
         PayBuildPayManage.Instance.Exit();
         Application.Quit();
     }

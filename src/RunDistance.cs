@@ -10,11 +10,11 @@ public class RunDistance : MonoBehaviour {
 	
 	void OnEnable()
     {
-		if(SingletonBase<PlayerData>.Instance.GetGameMode().CompareTo("WuJin") != 0)
+		if(PlayerData.Instance.GetGameMode().CompareTo("WuJin") != 0)
 		{
 			return;
 		}
-        MonoSingletonBase<GameData>.Instance.RunDistanceEvent += RunDistanceChange;
+        GameData.Instance.RunDistanceEvent += RunDistanceChange;
         
 		DistanceTextTran = this.transform;
 		TargetIndex = 0;
@@ -52,18 +52,18 @@ public class RunDistance : MonoBehaviour {
 	
 	private void AddRunSpeed()
 	{
-		if(!MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+		if(!GameData.Instance.IsWuJingMode)
 		{
 			return;
 		}
 		
-		if(MonoSingletonBase<GameData>.Instance.runSpeed >= MonoSingletonBase<GameData>.Instance.maxRunSpeed)
+		if(GameData.Instance.runSpeed >= GameData.Instance.maxRunSpeed)
 		{
 			return;
 		}
 		
-		MonoSingletonBase<GameData>.Instance.runSpeed += 2f;
-		MonoSingletonBase<GameData>.Instance.origRunSpeed += 2f;
+		GameData.Instance.runSpeed += 2f;
+		GameData.Instance.origRunSpeed += 2f;
 
 	}
 }

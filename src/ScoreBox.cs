@@ -27,13 +27,13 @@ public class ScoreBox : MonoBehaviour
 
 	public void Show()
 	{
-		GameData gameData = MonoSingletonBase<GameData>.Instance;
+		GameData gameData = GameData.Instance;
 		gameData.IsGameEnd = true;
-		SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, (int)gameData.CollectCoin);
+		PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, (int)gameData.CollectCoin);
 		if (gameData.isWin)
 		{
-			int level = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
-			shownStar = SingletonBase<PlayerData>.Instance.GetLevelStarState(level);
+			int level = PlayerData.Instance.GetSelectedLevel();
+			shownStar = PlayerData.Instance.GetLevelStarState(level);
 			reachedStar = 0;
 			foreach (int count in LevelData.Instance.GetLevelTargetCountArr(level))
 			{
@@ -41,10 +41,10 @@ public class ScoreBox : MonoBehaviour
 			}
 			if (reachedStar > shownStar)
 			{
-				SingletonBase<PlayerData>.Instance.SetLevelStarState(level, reachedStar);
+				PlayerData.Instance.SetLevelStarState(level, reachedStar);
 			}
 		}
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 
 		scoreText.text = ((int)gameData.ScoreCount).ToString();
 		coinText.text = ((int)gameData.CollectCoin).ToString();
@@ -75,7 +75,7 @@ public class ScoreBox : MonoBehaviour
 		{
 			shownStar++;
 			GameBackClickManage.Instance.CurShowType = GameBackClickManage.ShowType.ShowAward;
-			ShowAward.Instance.InitShowData((ShowAward.AwardType)shownStar, SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+			ShowAward.Instance.InitShowData((ShowAward.AwardType)shownStar, PlayerData.Instance.GetSelectedLevel());
 			ShowAward.Instance.Show();
 		}
 	}
@@ -86,13 +86,13 @@ public class ScoreBox : MonoBehaviour
 	/// </summary>
 	void GetStarAwardOnClick()
 	{
-		int level = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+		int level = PlayerData.Instance.GetSelectedLevel();
 		foreach (string award in LevelData.Instance.GetLevelAwardStarStr((int)ShowAward.Instance.CurAwardType, level).Split('|'))
 		{
 			string[] awardDetail = award.Split('=');
-			SingletonBase<PlayerData>.Instance.AddItemNum(AwardData.Instance.GetItemType(int.Parse(awardDetail[1])), int.Parse(awardDetail[3]));
+			PlayerData.Instance.AddItemNum(AwardData.Instance.GetItemType(int.Parse(awardDetail[1])), int.Parse(awardDetail[3]));
 		}
-		SingletonBase<PlayerData>.Instance.SaveData();
+		PlayerData.Instance.SaveData();
 		ShowAward.Instance.ShowAwardList(level);
 		ShowAward.Instance.Hide();
 	}

@@ -77,7 +77,7 @@ public class ShopItem : MonoBehaviour {
     {
         if (buyType == ShopItemType.DoubleCoin )
         {
-            if ( SingletonBase<PlayerData>.Instance.GetForeverMultipleCoin() == 1 ) //永久激活
+            if ( PlayerData.Instance.GetForeverMultipleCoin() == 1 ) //永久激活
             {
                 BuyButtonText.text = "已激活";
                 return;
@@ -207,13 +207,13 @@ public class ShopItem : MonoBehaviour {
         AudioManger.Instance.PlaySound( AudioManger.SoundName.CashMachine );
         if ( buyType == ShopItemType.DoubleCoin)
         {
-            if (SingletonBase<PlayerData>.Instance.GetForeverMultipleCoin() == 1)
+            if (PlayerData.Instance.GetForeverMultipleCoin() == 1)
             {
                 return;
             }
         }
 
-        if (!SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayType.Shop))
+        if (!PayJsonData.Instance.GetIsActivedState(PayType.Shop))
         {
             SureBuyOnClick();
             return;
@@ -235,26 +235,26 @@ public class ShopItem : MonoBehaviour {
             switch (buyType)
             {
                 case ShopItemType.DoubleCoin:
-                    SingletonBase<PlayerData>.Instance.SetForeverMultipleCoin();
+                    PlayerData.Instance.SetForeverMultipleCoin();
                     CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever,
                                                "用户钻石数",
-                                               SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
-                    Debug.Log(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever + "用户钻石数" + SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
+                                               PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
+                    Debug.Log(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever + "用户钻石数" + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
                     BuyButtonText.text = "已激活";
                     break;
                 case ShopItemType.Coin:
-                    SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, buyCount);
+                    PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, buyCount);
                     CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Gold_, (buyCount + giftCount).ToString(),
-                                                        "用户钻石数", SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
+                                                        "用户钻石数", PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
                     Debug.Log(CollectInfoEvent.EventType.Purchase_Gold_ + (buyCount + giftCount).ToString() +
-                                                        "用户钻石数" + SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
+                                                        "用户钻石数" + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
                     break;
                 case ShopItemType.Jewel:
-                    SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Jewel, buyCount);
+                    PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, buyCount);
                     CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Jewel_, (buyCount + giftCount).ToString(),
-                                                        "用户钻石数",SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
+                                                        "用户钻石数",PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
                     Debug.Log(CollectInfoEvent.EventType.Purchase_Jewel_ + (buyCount + giftCount).ToString() +
-                                                        "用户钻石数" + SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
+                                                        "用户钻石数" + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString());
                     break;
             }
 
@@ -263,13 +263,13 @@ public class ShopItem : MonoBehaviour {
                 case ShopItemType.Null:
                     break;
                 case ShopItemType.Coin:
-                    SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, giftCount);
+                    PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, giftCount);
                     break;
                 case ShopItemType.Jewel:
-                    SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Jewel, giftCount);
+                    PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, giftCount);
                     break;
                 case ShopItemType.Power:
-                    SingletonBase<PlayerData>.Instance.AddStrength(giftCount);
+                    PlayerData.Instance.AddStrength(giftCount);
                     break;
             }
         }

@@ -14,17 +14,17 @@ public class SpeciaEventLeave : PropsBase
         // the long-event flag.
         AudioManger.Instance.UnPauseMusic();
         AudioManger.Instance.StopSound(AudioManger.SoundName.BattleHeigh);
-        MonoSingletonBase<GameData>.Instance.isSpecialEventLong = false;
+        GameData.Instance.isSpecialEventLong = false;
         // Award events never changed run speed, so only other event types restore the original
         // speed and turn off the speed-up effect.
-        if (MonoSingletonBase<GameData>.Instance.speicalEventType != ItemType.AwardEvent)
+        if (GameData.Instance.speicalEventType != ItemType.AwardEvent)
         {
-            MonoSingletonBase<GameData>.Instance.runSpeed = MonoSingletonBase<GameData>.Instance.origRunSpeed;
+            GameData.Instance.runSpeed = GameData.Instance.origRunSpeed;
             PlayerController.Instance.speedUpLooping = false;
             PlayerController.Instance.speedUpParticle.gameObject.SetActive(false);
             PlayerController.Instance.speedUpParticle.Stop();
         }
         // Cleared last, after speed and effects are restored.
-        MonoSingletonBase<GameData>.Instance.isInSpecialEvent = false;
+        GameData.Instance.isInSpecialEvent = false;
     }
 }

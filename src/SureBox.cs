@@ -43,13 +43,13 @@ public class SureBox : MonoBehaviour {
 
         if (Application.loadedLevelName.CompareTo("PlayGameScene") == 0)
         {
-            MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ForthDialog);
+            GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.ForthDialog);
             BlackBGControl.Instance.ShowBlackBG(99, playTime, 0.5f, EventLayer.ThirdDialog);//设置黑色背景
         }
         else
         {
-            MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.SecondDialog);
-            MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
+            EventLayerController.Instance.SetEventLayer(EventLayer.SecondDialog);
+            DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
             BlackBGControl.Instance.ShowBlackBG(59, playTime, 0.5f, EventLayer.SecondDialog);//设置黑色背景
         }
     }
@@ -62,13 +62,13 @@ public class SureBox : MonoBehaviour {
 
         if (Application.loadedLevelName.CompareTo("PlayGameScene") == 0)
         {
-            MonoSingletonBase<GameEventLayerController>.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
+            GameEventLayerController.Instance.SetEventLayer(GameEventLayerController.EventLayer.ThirdDialog);
             BlackBGControl.Instance.ShowBlackBG(80, playTime, 0.5f, EventLayer.ThirdDialog);//设置黑色背景
         }
         else
         {
-            MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-            MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+            EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+            DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
             BlackBGControl.Instance.ShowBlackBG(50, playTime, 0.5f, EventLayer.UI);//设置黑色背景
         }
     }
@@ -86,17 +86,17 @@ public class SureBox : MonoBehaviour {
         TitleText.text = ShopData.Instance.GetName(itemId); //商品名
 
         string payBtName;
-        if (SingletonBase<PayJsonData>.Instance.GetIsJsonCtrlBt()) //全局控制
+        if (PayJsonData.Instance.GetIsJsonCtrlBt()) //全局控制
         {
-            payBtName = SingletonBase<PayJsonData>.Instance.GetButtonText(PayType.Shop , ShopData.Instance.GetCost(itemId));
+            payBtName = PayJsonData.Instance.GetButtonText(PayType.Shop , ShopData.Instance.GetCost(itemId));
         }
         else
         {
             payBtName = PayData.Instance.GetPayBtName(ShopData.Instance.GetPayDataID(itemId));
         }
-        string hintText = SingletonBase<PayJsonData>.Instance.GetHintText(PayType.Shop);
+        string hintText = PayJsonData.Instance.GetHintText(PayType.Shop);
 
-        if (SingletonBase<PayJsonData>.Instance.GetHintTextDependOnBt()) //激活描述跟着全局走
+        if (PayJsonData.Instance.GetHintTextDependOnBt()) //激活描述跟着全局走
         {
             DescText.text = "\"" + payBtName + "\"" + hintText;
         }

@@ -13,7 +13,7 @@ public class UIItemData : MonoBehaviour
 	public void Init(PlayerData.ItemType type)
 	{
 		itemType = type;
-		SetNumberText(SingletonBase<PlayerData>.Instance.GetItemNum(type));
+		SetNumberText(PlayerData.Instance.GetItemNum(type));
 	}
 
 	public void SetNumberText(int num)

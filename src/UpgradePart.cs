@@ -21,7 +21,7 @@ public class UpgradePart : GameUpgradePart
     /// </summary>
     private int GetModelId()
     {
-        return SingletonBase<PlayerData>.Instance.GetOwnedModel(modelKind);
+        return PlayerData.Instance.GetOwnedModel(modelKind);
     }
 
     private void UpgradeToFullLevelOnClick()

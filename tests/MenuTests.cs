@@ -125,7 +125,7 @@ public class MenuTests
         EngineHost.Step();
         Assert.Equal("PlayGameScene", Application.loadedLevelName);
         Assert.Equal(new System.Collections.Generic.List<int> { 2030101 },
-            MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList.ConvertAll(t => t.GetComponent<ItemGroup>().itemGroupId));
+            CreateItemGroupManage.Instance.itemGroupList.ConvertAll(t => t.GetComponent<ItemGroup>().itemGroupId));
         Run.NoErrors();
     }
 

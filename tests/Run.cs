@@ -71,7 +71,7 @@ public static class Run
 
     public static GameData Data
     {
-        get { return MonoSingletonBase<GameData>.Instance; }
+        get { return GameData.Instance; }
     }
 
     public static GameObject Find(string path)
@@ -98,7 +98,7 @@ public static class Run
     /// </summary>
     public static void LeaveFirstGroup()
     {
-        ConsoleHost.Touch(MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList[0].FindChild("LeaveItemGroupCollider"));
+        ConsoleHost.Touch(CreateItemGroupManage.Instance.itemGroupList[0].FindChild("LeaveItemGroupCollider"));
         EngineHost.Wait(0.5f);
     }
 

@@ -7,7 +7,7 @@ public class RunTests
 {
     private static List<int> GroupIds()
     {
-        return MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList.ConvertAll(t => t.GetComponent<ItemGroup>().itemGroupId);
+        return CreateItemGroupManage.Instance.itemGroupList.ConvertAll(t => t.GetComponent<ItemGroup>().itemGroupId);
     }
 
     /// <summary>
@@ -20,7 +20,7 @@ public class RunTests
         Run.Open("PlayGameScene");
         EngineHost.Wait(0.5f);
         Assert.Equal(new List<int> { 2010101 }, GroupIds());
-        Transform group = MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList[0];
+        Transform group = CreateItemGroupManage.Instance.itemGroupList[0];
         Assert.Equal(new Vector3(0, 0, 40), group.localPosition);
         Assert.Equal(6, group.GetComponent<ItemGroup>().itemList.Count);
         Assert.Equal(4, EngineHost.Find("CreateRoadManage").childCount);
@@ -66,9 +66,9 @@ public class RunTests
         LeaveFirstGroup();
         Assert.Equal(new List<int> { 2010103, 9 }, GroupIds());
         LeaveFirstGroup();
-        Assert.False(MonoSingletonBase<GameData>.Instance.isWin);
+        Assert.False(GameData.Instance.isWin);
         EngineHost.Wait(1f);
-        Assert.True(MonoSingletonBase<GameData>.Instance.isWin);
+        Assert.True(GameData.Instance.isWin);
         Transform road = EngineHost.Find("CreateItemGroupManage");
         Assert.Equal(1, road.childCount);
         Assert.Equal(1, road.GetChild(0).GetComponent<ItemGroup>().itemGroupId);
@@ -79,7 +79,7 @@ public class RunTests
 
     private static ItemBase FirstItem(string name)
     {
-        foreach (Transform group in MonoSingletonBase<CreateItemGroupManage>.Instance.itemGroupList)
+        foreach (Transform group in CreateItemGroupManage.Instance.itemGroupList)
         {
             foreach (Transform item in group.GetComponent<ItemGroup>().itemList)
             {
