@@ -38,7 +38,7 @@ public class ArrowEffect : MonoBehaviour
 			// at once.
 			if(followTarget.parent==playerTran)
 			{
-				MissionPromptCheckManager.Instace.Recycle(transform);
+				MissionPromptCheckManager.Instance.Recycle(transform);
 				yield break;
 			}
 				
@@ -46,7 +46,7 @@ public class ArrowEffect : MonoBehaviour
 			recycleTime -= Time.deltaTime;
 			yield return 0;
 		}
-		MissionPromptCheckManager.Instace.Recycle(transform);
+		MissionPromptCheckManager.Instance.Recycle(transform);
 		
 	}
 }

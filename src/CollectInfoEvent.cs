@@ -221,7 +221,7 @@ public class CollectInfoEvent
     //用虚拟币购买道具
     public void buy(string item, int number, double price)
     {
-        Debug.Log("bug");
+        Debug.Log("buy");
         try
         {
             ajo.Call("buy", new object[] { item, number, price });
@@ -252,7 +252,7 @@ public class CollectInfoEvent
     //奖励
     public void bonus(double coin, int trigger)
     {
-        Debug.Log("bouns");
+        Debug.Log("bonus");
         try
         {
             ajo.Call("bonus", new object[] { coin, trigger });
@@ -267,7 +267,7 @@ public class CollectInfoEvent
     //奖励
     public void bonus(string item, int num, double price, int trigger)
     {
-        Debug.Log("bouns");
+        Debug.Log("bonus");
         try
         {
             ajo.Call("bonus", new object[] { item, num, price, trigger });

@@ -46,8 +46,8 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 		int selectedLevel = PlayerData.Instance.GetSelectedLevel();
 		// Level keys follow 2000000 + level*10000 + 100 + index. For example, level 3 with index 1
 		// gives 2030101.
-		int curIemGroupLevel = 2000000+ selectedLevel * 10000 + 100+ 1;
-		levelTotalItemGroupCount = ItemGroupData.Instance.GetDifficultyTypeCount(curIemGroupLevel);
+		int curItemGroupLevel = 2000000+ selectedLevel * 10000 + 100+ 1;
+		levelTotalItemGroupCount = ItemGroupData.Instance.GetDifficultyTypeCount(curItemGroupLevel);
 		IsStart = true;
 		CreateRandomItemGroup();
 	}
@@ -101,11 +101,11 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 		if(!GameData.Instance.IsWuJingMode)
 		{
 			int selectedLevel = PlayerData.Instance.GetSelectedLevel();
-			int curIemGroupLevelTemp = 2000000+ selectedLevel * 10000 ;
+			int curItemGroupLevelTemp = 2000000+ selectedLevel * 10000 ;
             //是第一个障碍组(如果不是新手的话，第一个障碍组是固定ID:2)
             if (IsStart)
             {
-                curIemGroupLevelTemp += 100;
+                curItemGroupLevelTemp += 100;
                 //把障碍组生成表里面的障碍组生成完，就跳到diffltypeindex为0的障碍组，也就是直接着车
                 if(curOrderIndex<=levelTotalItemGroupCount)
                 {
@@ -114,7 +114,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
                 if (curOrderIndex > levelTotalItemGroupCount)
                 {
                     //生成星星或者桥梁（这两个有特别设置，不能使用这个障碍组）（0改成9，0是生成器障碍组固定的id）
-                    RoadType rt = ItemGroupData.Instance.GetRoadType(curIemGroupLevelTemp + levelTotalItemGroupCount);
+                    RoadType rt = ItemGroupData.Instance.GetRoadType(curItemGroupLevelTemp + levelTotalItemGroupCount);
                     // When the last table row has a special road type, fallback id 9 is used;
                     // otherwise 3 is used.
                     if (rt == default(RoadType) || rt == RoadType.MBridge || rt == RoadType.Cross || rt == RoadType.Bridge || rt == RoadType.CityTunnel || rt == RoadType.FToCStraight)
@@ -125,16 +125,16 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
                         return 3;
                     }
                 }
-                return  curIemGroupLevelTemp + curOrderIndex;
+                return  curItemGroupLevelTemp + curOrderIndex;
             }
 
 		} 
 		//生成无尽模式的障碍组
 		else
 		{
-			int curIemGroupLevelTemp = 2990000;
-			curIemGroupLevelTemp += 100;
-			int levelTotalItemGroupCountTemp = ItemGroupData.Instance.GetDifficultyTypeCount(curIemGroupLevelTemp+ 1);
+			int curItemGroupLevelTemp = 2990000;
+			curItemGroupLevelTemp += 100;
+			int levelTotalItemGroupCountTemp = ItemGroupData.Instance.GetDifficultyTypeCount(curItemGroupLevelTemp+ 1);
 			// Endless mode goes back to index 1 after the last entry in table 2990100.
 			if(curOrderIndex<=levelTotalItemGroupCountTemp)
 			{
@@ -146,7 +146,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 				curOrderIndex =1;
 			}
 			
-			return  curIemGroupLevelTemp + curOrderIndex;
+			return  curItemGroupLevelTemp + curOrderIndex;
 		}
 		
 		// Only reached in level mode when IsStart is false.
@@ -203,11 +203,11 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 			}
 			
 			curItemGroupLength-=tempLength;
-			StartCoroutine(DelayDepawnitemGroup(itemGroupTemp));
+			StartCoroutine(DelayDespawnItemGroup(itemGroupTemp));
 		}
 	}
 	
-	IEnumerator DelayDepawnitemGroup(Transform itemGroupTemp)
+	IEnumerator DelayDespawnItemGroup(Transform itemGroupTemp)
 	{
 		ItemGroup itemGroup = itemGroupTemp.GetComponent<ItemGroup>();
 		// Despawn waits until the group has finished its reset, and the flag is cleared afterwards

@@ -42,7 +42,7 @@ public class GameData : MonoSingletonBase<GameData>
 
 	public bool isInSpecialEvent;
 	public bool isSpecialEventLong;
-	public ItemType speicalEventType;
+	public ItemType specialEventType;
 
 	public int selectedModelId;
 	public float CoinMultiple = 1f;
@@ -50,11 +50,11 @@ public class GameData : MonoSingletonBase<GameData>
 	public int UsePropsCounts;
 	public float WuJinHighestScore;
 
-	public int DiQiXiConut;
-	public int FengQiXiConut;
-	public int GuangQiXiConut;
-	public int HuoQiXiConut;
-	public int JinQiXiConut;
+	public int DiQiXiCount;
+	public int FengQiXiCount;
+	public int GuangQiXiCount;
+	public int HuoQiXiCount;
+	public int JinQiXiCount;
 
 	[HideInInspector]
 	public PlayerState curPlayerState = PlayerState.Run;
@@ -166,7 +166,7 @@ public class GameData : MonoSingletonBase<GameData>
 		ScoreBox.Instance.Show();
 	}
 
-	public IEnumerator HideSpecialEventSkillPannel(float time)
+	public IEnumerator HideSpecialEventSkillPanel(float time)
 	{
 		yield return new WaitForSeconds(time);
 		PlayerUI.Instance.HideSpecialEventSkill();

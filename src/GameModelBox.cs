@@ -118,7 +118,7 @@ public class GameModelBox : MonoBehaviour
 		GameEventLayerController.Instance.SetEventLayer (GameEventLayerController.EventLayer.Dialog);
 		aotemanMaterial.SetFloat("_Brightness",1.1f);
 		// Model kinds outside 1 to 5 keep whatever rim colour and width were last set.
-		switch(IDTool.GetModleKind(selectModelId))
+		switch(IDTool.GetModelKind(selectModelId))
 		{
 		case 1:
 			aotemanMaterial.SetColor("_RimColor",new Color(0.11764706f,0.21960784f,0,1));

@@ -52,18 +52,18 @@ public class GamePayBox : MonoBehaviour
 		IsGuanqiaLibao = true;
 	}
 
-	public void Show(bool isGuangQiaLibao =false)
+	public void Show(bool isGuanqiaLibao =false)
 	{
-		StartCoroutine (DelayShow (isGuangQiaLibao));
+		StartCoroutine (DelayShow (isGuanqiaLibao));
 	}
 
 	/// <summary>
 	/// Waits half a second before showing; a level pack whose state for the current level is
 	/// already nonzero is never shown.
 	/// </summary>
-	public IEnumerator DelayShow(bool isGuangQiaLibao =false)
+	public IEnumerator DelayShow(bool isGuanqiaLibao =false)
 	{		
-		if (isGuangQiaLibao) 
+		if (isGuanqiaLibao) 
 		{
 			if (PlayerData.Instance.GetLevelKuiZengState (PlayerData.Instance.GetSelectedLevel ()) != 0) 
 			{
@@ -74,13 +74,13 @@ public class GamePayBox : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		
 		ClickGetGift = false;
-		IsGuanqiaLibao = isGuangQiaLibao;
+		IsGuanqiaLibao = isGuanqiaLibao;
 		int tempLevel = PlayerData.Instance.GetSelectedLevel ();
-		if(!isGuangQiaLibao)
+		if(!isGuanqiaLibao)
 		{
 			// The end-of-level pack shows only if the level allows it and the score pack state is
 			// still 0; otherwise ScoreBox is told the box is done.
-			if (LevelData.Instance.GetIsShowEndLevelGfit(tempLevel)&& PlayerData.Instance.GetEveryLevelScoreLiBaoSate()==0) 
+			if (LevelData.Instance.GetIsShowEndLevelGift(tempLevel)&& PlayerData.Instance.GetEveryLevelScoreLiBaoState()==0) 
 			{
 				
 				InitDiscountGift(GamePayGiftData.GamePayGiftType.MiChang);
@@ -254,10 +254,10 @@ public class GamePayBox : MonoBehaviour
  			GiftPriceHintText.text = PayJsonData.Instance.GetHintText(PayType.KuiZengGiftBag);           
         }
 
-		SetNomalDiscountGiftItem ();
+		SetNormalDiscountGiftItem ();
 	}
 
-	private void SetNomalDiscountGiftItem()
+	private void SetNormalDiscountGiftItem()
 	{
 		// Gift string form is "id=count|id=count"; for example "3=2|5=10" fills Item1 with 2 of
 		// award 3 and Item2 with 10 of award 5.
@@ -327,11 +327,11 @@ public class GamePayBox : MonoBehaviour
         {
 			// Pack state is saved before items are added; the level pack marks the current level
 			// so DelayShow will not offer it again.
-			PlayerData.Instance.SetEveryLevelLiBaoSate(true);
+			PlayerData.Instance.SetEveryLevelLiBaoState(true);
 			PlayerData.Instance.SetLevelKuiZengState(PlayerData.Instance.GetSelectedLevel(),1);
         }else
 		{
-			PlayerData.Instance.SetEveryLevelScoreLiBaoSate(true);
+			PlayerData.Instance.SetEveryLevelScoreLiBaoState(true);
 		}
 
 		PlayerData.Instance.SaveData();

@@ -47,7 +47,7 @@ public class GameUpgradePart : MonoBehaviour
     private int upgradeCount;
     private string upgradeType;
 
-    private int ManJiPersent;//满级的百分比的数字
+    private int ManJiPercent;//满级的百分比的数字
 
     [HideInInspector]
     public tk2dSprite manjiSpr;
@@ -64,7 +64,7 @@ public class GameUpgradePart : MonoBehaviour
 
         modelId = id;
         level = IDTool.GetLevel(modelId);
-        ManJiPersent = PlayerData.Instance.GetManJiPercent(modelId/100);
+        ManJiPercent = PlayerData.Instance.GetManJiPercent(modelId/100);
         maxLevel = ModelData.Instance.GetMaxLevel(modelId);
 
         // Only below max level are the next-level rows (modelId + 1) read, so the max-level branch
@@ -102,7 +102,7 @@ public class GameUpgradePart : MonoBehaviour
             ManjiObj.SetActive(false);
 
             //满级的百分比
-            FullLevelPersentText.text = ManJiPersent +"% 小伙伴已满级";
+            FullLevelPersentText.text = ManJiPercent +"% 小伙伴已满级";
 
             SetStep(hpOrigFront, IDTool.GetHPStep(ModelData.Instance.GetHP(modelId)));
             SetStep(hpUpgradeFront, IDTool.GetHPStep(ModelData.Instance.GetHP(modelId + 1)), ModelData.Instance.GetHP(modelId), ModelData.Instance.GetHP(modelId + 1));

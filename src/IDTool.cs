@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public static class IDTool
 {
-    public static int GetModleKind(int modelId)
+    public static int GetModelKind(int modelId)
     {
         return modelId / 100;
     }

@@ -13,7 +13,7 @@ public abstract class ItemBase : MonoBehaviour
     public ItemType itemType;
 
     [HideInInspector]
-    public bool IsHertPlayer;
+    public bool IsHurtPlayer;
 
     public abstract void GetItem();
 

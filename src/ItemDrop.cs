@@ -51,20 +51,20 @@ public class ItemDrop : MonoBehaviour
         switch (type)
         {
             case ItemDropType.DiQiXi:
-                GameData.Instance.DiQiXiConut ++;
+                GameData.Instance.DiQiXiCount ++;
 
                 break;
             case ItemDropType.FengQiXi:
-                GameData.Instance.FengQiXiConut ++;
+                GameData.Instance.FengQiXiCount ++;
                 break;
             case ItemDropType.GuangQiXi:
-                GameData.Instance.GuangQiXiConut +=1;
+                GameData.Instance.GuangQiXiCount +=1;
                 break;
             case ItemDropType.HuoQiXi:
-                GameData.Instance.HuoQiXiConut += 1;
+                GameData.Instance.HuoQiXiCount += 1;
                 break;
             case ItemDropType.JinQiXi:
-                GameData.Instance.JinQiXiConut++;
+                GameData.Instance.JinQiXiCount++;
 
                 break;
         }

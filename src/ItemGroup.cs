@@ -54,7 +54,7 @@ public class ItemGroup : MonoBehaviour
         {   
             if (!GameData.Instance.IsWuJingMode)
             {
-                if (!LevelData.Instance.GetIsShowLevelGift(PlayerData.Instance.GetSelectedLevel()) || PlayerData.Instance.GetEveryLevelLiBaoSate()==1)
+                if (!LevelData.Instance.GetIsShowLevelGift(PlayerData.Instance.GetSelectedLevel()) || PlayerData.Instance.GetEveryLevelLiBaoState()==1)
                 {
                     itemGroupLength = ItemGroupData.Instance.GetItemGroupLength(Id) - 128;
                     GameData.Instance.isSpecialEventLong = false;
@@ -110,7 +110,7 @@ public class ItemGroup : MonoBehaviour
             // One item per frame spreads spawning cost over several frames.
             yield return new WaitForEndOfFrame();
         }
-        MissionPromptCheckManager.Instace.CheckItemGroup(this);
+        MissionPromptCheckManager.Instance.CheckItemGroup(this);
         yield return 0;
 
     }

@@ -15,11 +15,11 @@ public class ItemParticle : MonoBehaviour
     // 元素数量
     private int ItemNum;
 
-    public void PlayParticle(TipType type, int num,PathologicalGames.SpawnPool tipsPooll)
+    public void PlayParticle(TipType type, int num,PathologicalGames.SpawnPool tipsPool)
     {
         this.ItemType = type;
         this.ItemNum = num;
-        this.TipObjPool = tipsPooll;
+        this.TipObjPool = tipsPool;
 
         StartCoroutine(DelayEffect());
     }

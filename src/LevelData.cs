@@ -54,7 +54,7 @@ public class LevelData : IData
         return GetProperty("IsShowLevelGift", level) == "1";
     }
 
-    public bool GetIsShowEndLevelGfit(int level)
+    public bool GetIsShowEndLevelGift(int level)
     {
         return GetProperty("IsShowEndLevelGift", level) == "1";
     }

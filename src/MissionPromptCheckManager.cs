@@ -7,11 +7,11 @@ using PathologicalGames;
 /// </summary>
 public class MissionPromptCheckManager : MonoBehaviour
 {
-	public static MissionPromptCheckManager Instace;
+	public static MissionPromptCheckManager Instance;
 
 	void Awake()
 	{
-		Instace = this;
+		Instance = this;
 	}
 
 	/// <summary>

@@ -30,17 +30,17 @@ public class ObstacleBase : ItemBase
 
     public override void Init()
     {
-        IsHertPlayer = true;
+        IsHurtPlayer = true;
     }
 
     public override void GetItem()
     {
         GameData gameData = GameData.Instance;
-        if (!IsHertPlayer || gameData.IsDead)
+        if (!IsHurtPlayer || gameData.IsDead)
         {
             return;
         }
-        IsHertPlayer = false;
+        IsHurtPlayer = false;
         gameData.PlayerHP -= 1;
         HurtEffect.Instance.Show();
         if (gameData.PlayerHP <= 0)
@@ -60,7 +60,7 @@ public class ObstacleBase : ItemBase
 
     public override void MustKillEffect(PlayerController.MustKillKind mustKind)
     {
-        IsHertPlayer = false;
+        IsHurtPlayer = false;
         Vector3 flyPos = transform.position - PlayerController.Instance.transform.position;
         HOTween.To(transform, 0.5f, new TweenParms().Prop("localPosition", transform.localPosition + new Vector3(flyPos.x >= 0 ? 10 : -10, 10, 30)));
         HitScreenEffect.Instance.ShowHitEffect(flyPos);

@@ -167,19 +167,19 @@ public class PlayerController : MonoBehaviour
 		{
 			return;
 		}
-		if (itemBase.IsHertPlayer && CheckProtectShield())
+		if (itemBase.IsHurtPlayer && CheckProtectShield())
 		{
 			itemBase.MustKillEffect(MustKillKind.ProtectShield);
 		}
-		else if (itemBase.IsHertPlayer && gameData.CurPlayerState == PlayerState.Enlarge)
+		else if (itemBase.IsHurtPlayer && gameData.CurPlayerState == PlayerState.Enlarge)
 		{
 			itemBase.MustKillEffect(MustKillKind.Enlarge);
 		}
-		else if (itemBase.IsHertPlayer && gameData.CurPlayerState == PlayerState.Fly)
+		else if (itemBase.IsHurtPlayer && gameData.CurPlayerState == PlayerState.Fly)
 		{
 			itemBase.MustKillEffect(MustKillKind.Fly);
 		}
-		else if (itemBase.IsHertPlayer && mustKillDistance > 0)
+		else if (itemBase.IsHurtPlayer && mustKillDistance > 0)
 		{
 			itemBase.MustKillEffect(MustKillKind.MustKill);
 		}

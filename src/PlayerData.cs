@@ -25,7 +25,7 @@ public class PlayerData : SingletonBase<PlayerData>
     public event PlayerDataChangeHandler<int> JewelChangeEvent;
     public event PlayerDataChangeHandler<int> MagnetChangeEvent;
     public event PlayerDataChangeHandler<int> MultipleCoinChangeEvent;
-    public event PlayerDataChangeHandler<int> SheildChangeEvent;
+    public event PlayerDataChangeHandler<int> ShieldChangeEvent;
     public event PlayerDataChangeHandler<int> MustKillChangeEvent;
     public event PlayerDataChangeHandler<int> AircraftChangeEvent;
 
@@ -65,7 +65,7 @@ public class PlayerData : SingletonBase<PlayerData>
                 handler = MultipleCoinChangeEvent;
                 break;
             case ItemType.ProtectShield:
-                handler = SheildChangeEvent;
+                handler = ShieldChangeEvent;
                 break;
             case ItemType.MustKill:
                 handler = MustKillChangeEvent;
@@ -130,7 +130,7 @@ public class PlayerData : SingletonBase<PlayerData>
         bool found = false;
         foreach (int id in models)
         {
-            bool sameKind = IDTool.GetModleKind(id) == IDTool.GetModleKind(modelId);
+            bool sameKind = IDTool.GetModelKind(id) == IDTool.GetModelKind(modelId);
             found |= sameKind;
             state += (state.Length > 0 ? "|" : string.Empty) + (sameKind ? modelId : id);
         }
@@ -153,7 +153,7 @@ public class PlayerData : SingletonBase<PlayerData>
     {
         foreach (int id in GetModelState())
         {
-            if (IDTool.GetModleKind(id) == kind)
+            if (IDTool.GetModelKind(id) == kind)
             {
                 return id;
             }
@@ -216,22 +216,22 @@ public class PlayerData : SingletonBase<PlayerData>
     #endregion
 
     #region 礼包
-    public int GetEveryLevelLiBaoSate()
+    public int GetEveryLevelLiBaoState()
     {
         return PlayerPrefs.GetInt("EveryLevelLiBaoState");
     }
 
-    public void SetEveryLevelLiBaoSate(bool state)
+    public void SetEveryLevelLiBaoState(bool state)
     {
         PlayerPrefs.SetInt("EveryLevelLiBaoState", state ? 1 : 0);
     }
 
-    public int GetEveryLevelScoreLiBaoSate()
+    public int GetEveryLevelScoreLiBaoState()
     {
         return PlayerPrefs.GetInt("EveryLevelScoreLiBaoState");
     }
 
-    public void SetEveryLevelScoreLiBaoSate(bool state)
+    public void SetEveryLevelScoreLiBaoState(bool state)
     {
         PlayerPrefs.SetInt("EveryLevelScoreLiBaoState", state ? 1 : 0);
     }

@@ -46,7 +46,7 @@ public class PlayerUI : MonoBehaviour
 	
 	public void ShowSpecialEventSkill()
 	{
-		if(GameData.Instance.speicalEventType == ItemType.AwardEvent)
+		if(GameData.Instance.specialEventType == ItemType.AwardEvent)
 		{
 			SpecialEventSkillMagnetItemData.Init(PlayerData.ItemType.Magnet);
 			SpecialEventSkillMagnetItemData.gameObject.SetActive(true);
@@ -63,7 +63,7 @@ public class PlayerUI : MonoBehaviour
 		SpeicalEventSkillParticle.gameObject.SetActive(true);
 		SpeicalEventSkillParticle.Play();
 		
-		GameData.Instance.StartCoroutine(GameData.Instance.HideSpecialEventSkillPannel(6));
+		GameData.Instance.StartCoroutine(GameData.Instance.HideSpecialEventSkillPanel(6));
 	}
 	
 	public void HideSpecialEventSkill()
@@ -355,7 +355,7 @@ public class PlayerUI : MonoBehaviour
 	{
 		PlayerData.Instance.MagnetChangeEvent += MagnetChange;
 		PlayerData.Instance.MultipleCoinChangeEvent += MultipleChange;
-		PlayerData.Instance.SheildChangeEvent += SheildChange;
+		PlayerData.Instance.ShieldChangeEvent += ShieldChange;
 		PlayerData.Instance.MustKillChangeEvent += MustKillChange;
 		PlayerData.Instance.AircraftChangeEvent += AircraftChange;
 	}
@@ -364,7 +364,7 @@ public class PlayerUI : MonoBehaviour
 	{
 		PlayerData.Instance.MagnetChangeEvent -= MagnetChange;
 		PlayerData.Instance.MultipleCoinChangeEvent -= MultipleChange;
-		PlayerData.Instance.SheildChangeEvent -= SheildChange;
+		PlayerData.Instance.ShieldChangeEvent -= ShieldChange;
 		PlayerData.Instance.MustKillChangeEvent -= MustKillChange;
 		PlayerData.Instance.AircraftChangeEvent -= AircraftChange;
 	}
@@ -380,11 +380,11 @@ public class PlayerUI : MonoBehaviour
 		Instance.MultipleCoinItemData.SetNumberText(multipleCoin);
 	}
 	
-	void SheildChange(int sheild)
+	void ShieldChange(int shield)
 	{
-		Instance.ShieldItemData.SetNumberText(sheild);
+		Instance.ShieldItemData.SetNumberText(shield);
 		
-		if(sheild > 0 && GameData.Instance.isStartRun && !GameData.Instance.IsGameEnd && !PlayerController.Instance.CheckProtectShield())
+		if(shield > 0 && GameData.Instance.isStartRun && !GameData.Instance.IsGameEnd && !PlayerController.Instance.CheckProtectShield())
 		{
 			PlayerController.Instance.ShowProtectShield(GameData.ProtectShieldTime * GameData.Instance.ProtectShieldTimeAddPercent);
 		}

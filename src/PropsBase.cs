@@ -12,7 +12,7 @@ public abstract class PropsBase : ItemBase
     public override void Init()
     {
         isUseAbsorbing = false;
-        IsHertPlayer = false;
+        IsHurtPlayer = false;
     }
 
     public override void PlayItemAnimation()

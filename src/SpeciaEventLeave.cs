@@ -17,7 +17,7 @@ public class SpeciaEventLeave : PropsBase
         GameData.Instance.isSpecialEventLong = false;
         // Award events never changed run speed, so only other event types restore the original
         // speed and turn off the speed-up effect.
-        if (GameData.Instance.speicalEventType != ItemType.AwardEvent)
+        if (GameData.Instance.specialEventType != ItemType.AwardEvent)
         {
             GameData.Instance.runSpeed = GameData.Instance.origRunSpeed;
             PlayerController.Instance.speedUpLooping = false;

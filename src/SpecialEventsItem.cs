@@ -14,7 +14,7 @@ public class SpecialEventsItem : MonoBehaviour
 	/// half.
 	/// </summary>
 	private float factor = 0.03f;
-	private float orginSize;
+	private float originSize;
 	private float normalTime = 2f; 
 	private float longTime = 7.5f;
 	private IEnumerator huxiEffect;
@@ -22,7 +22,7 @@ public class SpecialEventsItem : MonoBehaviour
 	public void ShowText (ItemType type)
 	{
 		// Stored before the animation and read back at the end to choose the speed change.
-		GameData.Instance.speicalEventType = type;
+		GameData.Instance.specialEventType = type;
 
 		if (type == ItemType.AwardEvent) {
 			eventText.text = "大量奖励！快抢啊！";
@@ -46,7 +46,7 @@ public class SpecialEventsItem : MonoBehaviour
 		HOTween.To (transform, 0.5f, new TweenParms ().Prop ("localPosition", new Vector3 (0, 240, 0)).Ease (EaseType.EaseOutBounce));
 		yield return new WaitForSeconds (0.5f);
 		// Captured after the drop-in and restored at the end, so the pulse leaves no size drift.
-		orginSize = eventText.Size;
+		originSize = eventText.Size;
 		huxiEffect = TextHuxiEffect ();
 		StartCoroutine (huxiEffect);
 		yield return new WaitForSeconds (1.2f);
@@ -57,7 +57,7 @@ public class SpecialEventsItem : MonoBehaviour
 		yield return new WaitForSeconds (GameData.Instance.isSpecialEventLong ? longTime : normalTime);
 		StopCoroutine (huxiEffect);
 		HOTween.Kill (eventText);
-		eventText.Size = orginSize;
+		eventText.Size = originSize;
 		HOTween.To (transform, 0.5f, new TweenParms ().Prop ("localPosition", new Vector3 (0, 500, 0)).Ease (EaseType.EaseOutBounce));
 		yield return new WaitForSeconds (0.5f);
 
@@ -65,7 +65,7 @@ public class SpecialEventsItem : MonoBehaviour
 
 		// Every event except AwardEvent raises run speed to 10 above the original; for example, 20
 		// becomes 30.
-		if (GameData.Instance.speicalEventType != ItemType.AwardEvent) {
+		if (GameData.Instance.specialEventType != ItemType.AwardEvent) {
 			GameData.Instance.specialEventSpeed = GameData.Instance.origRunSpeed + 10f;
 			GameData.Instance.runSpeed = GameData.Instance.specialEventSpeed;
 			PlayerController.Instance.speedUpLooping = true;
@@ -81,9 +81,9 @@ public class SpecialEventsItem : MonoBehaviour
 	IEnumerator TextHuxiEffect ()
 	{
 		while (true) {
-			HOTween.To (eventText, interval, new TweenParms ().Prop ("Size", orginSize * (1 + factor)).Ease (EaseType.Linear));
+			HOTween.To (eventText, interval, new TweenParms ().Prop ("Size", originSize * (1 + factor)).Ease (EaseType.Linear));
 			yield return new WaitForSeconds (interval);
-			HOTween.To (eventText, interval, new TweenParms ().Prop ("Size", orginSize * (1 - factor)).Ease (EaseType.Linear));
+			HOTween.To (eventText, interval, new TweenParms ().Prop ("Size", originSize * (1 - factor)).Ease (EaseType.Linear));
 			yield return new WaitForSeconds (interval);
 		}
 	}

@@ -12,7 +12,7 @@ public class UpgradePart : GameUpgradePart
 
     public new void Init(int id)
     {
-        modelKind = IDTool.GetModleKind(id);
+        modelKind = IDTool.GetModelKind(id);
         base.Init(id);
     }
 

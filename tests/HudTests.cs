@@ -47,8 +47,8 @@ public class HudTests
         EngineHost.Wait(0.4f);
         Assert.False(drop.gameObject.activeSelf);
         ItemDrop.Instance.CalculateDrop(ItemDropType.HuoQiXi);
-        Assert.Equal(drop.name == "UIGuangQiXi001" ? 1 : 0, Data.GuangQiXiConut);
-        Assert.Equal(1, Data.HuoQiXiConut);
+        Assert.Equal(drop.name == "UIGuangQiXi001" ? 1 : 0, Data.GuangQiXiCount);
+        Assert.Equal(1, Data.HuoQiXiCount);
         EngineHost.Wait(1f);
         Assert.True(Find("UI/PlayerInfo/ChongNeng").activeSelf);
         Run.NoErrors();

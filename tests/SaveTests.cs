@@ -26,7 +26,7 @@ public class SaveTests
         data.UpdateModelState(203);
         data.UpdateModelState(102);
         data.SetLevelKuiZengState(2, 1);
-        data.SetEveryLevelScoreLiBaoSate(true);
+        data.SetEveryLevelScoreLiBaoState(true);
         data.SetForeverMultipleCoin();
         int manJiPercent = data.GetManJiPercent(1);
         data.SaveData();
@@ -39,7 +39,7 @@ public class SaveTests
         Assert.Equal(102, data.GetSelectedModel());
         Assert.Equal(1, data.GetLevelKuiZengState(2));
         Assert.Equal(0, data.GetLevelKuiZengState(3));
-        Assert.Equal(1, data.GetEveryLevelScoreLiBaoSate());
+        Assert.Equal(1, data.GetEveryLevelScoreLiBaoState());
         Assert.Equal(1, data.GetForeverMultipleCoin());
         Assert.Equal(manJiPercent, data.GetManJiPercent(1));
         PlayerPrefs.FilePath = null;
@@ -58,7 +58,7 @@ public class SaveTests
         data.JewelChangeEvent += n => raised.Add("Jewel" + n);
         data.MagnetChangeEvent += n => raised.Add("Magnet" + n);
         data.MultipleCoinChangeEvent += n => raised.Add("MultipleCoin" + n);
-        data.SheildChangeEvent += n => raised.Add("ProtectShield" + n);
+        data.ShieldChangeEvent += n => raised.Add("ProtectShield" + n);
         data.MustKillChangeEvent += n => raised.Add("MustKill" + n);
         data.AircraftChangeEvent += n => raised.Add("Aircraft" + n);
 

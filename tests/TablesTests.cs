@@ -30,7 +30,7 @@ public class TablesTests
         Assert.Equal(new[] { 20, 40, 60 }, LevelData.Instance.GetLevelTargetCountArr(1));
         Assert.Equal(2, LevelData.Instance.GetLevelAwardStarStr(2, 1).Split('|').Length);
         Assert.False(LevelData.Instance.GetIsShowLevelGift(3));
-        Assert.True(LevelData.Instance.GetIsShowEndLevelGfit(3));
+        Assert.True(LevelData.Instance.GetIsShowEndLevelGift(3));
         Assert.Equal(8, PayData.Instance.GetPayCode(PayItemType.OneKeyToFullLevel));
         Assert.Equal(PayData.Instance.GetCost(14), ShopData.Instance.GetCost(4));
         Assert.Equal("DoubleCoin", ShopData.Instance.GetBuyType(1));
