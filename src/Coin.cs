@@ -14,7 +14,7 @@ public class Coin : PropsBase
 	{
 		PlayerController.Instance.PlayGetCoinParticle();
         // Each coin adds CoinMultiple, so with a multiple of 2 it counts as two coins.
-        GameData.Instance.CollectCoin += GameData.Instance.CoinMultiple*1f;
+        GameData.Instance.CollectCoin += GameData.Instance.CoinMultiple;
 		AudioManger.Instance.PlaySound(AudioManger.SoundName.Get);
         HideObj();
         // The UI coin effect is placed only at high quality.

@@ -132,8 +132,7 @@ public class CreateItemGroupManage : MonoSingletonBase<CreateItemGroupManage> {
 		//生成无尽模式的障碍组
 		else
 		{
-			int curItemGroupLevelTemp = 2990000;
-			curItemGroupLevelTemp += 100;
+			int curItemGroupLevelTemp = 2990100;
 			int levelTotalItemGroupCountTemp = ItemGroupData.Instance.GetDifficultyTypeCount(curItemGroupLevelTemp+ 1);
 			// Endless mode goes back to index 1 after the last entry in table 2990100.
 			if(curOrderIndex<=levelTotalItemGroupCountTemp)

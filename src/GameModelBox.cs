@@ -39,11 +39,11 @@ public class GameModelBox : MonoBehaviour
 			// Children take the container's layer so the UI camera renders the model; the last
 			// child with a SkinnedMeshRenderer supplies the material tinted in Show and Hide.
 			modelTransform.GetChild(i).gameObject.layer=modelListContainer.gameObject.layer;
-			if(modelTransform.transform.GetChild(i).GetComponent<SkinnedMeshRenderer>()!=null)
+			if(modelTransform.GetChild(i).GetComponent<SkinnedMeshRenderer>()!=null)
 			{
 				// sharedMaterial is edited, so the rim and brightness changes reach every renderer
 				// using this material, not just this copy.
-				aotemanMaterial = modelTransform.transform.GetChild(i).GetComponent<SkinnedMeshRenderer>().sharedMaterial;
+				aotemanMaterial = modelTransform.GetChild(i).GetComponent<SkinnedMeshRenderer>().sharedMaterial;
 			}
 		}
 		upgradePart.Init (selectModelId);

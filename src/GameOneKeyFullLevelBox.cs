@@ -92,6 +92,6 @@ public class GameOneKeyFullLevelBox : MonoBehaviour
 	
 	void HideCall()
 	{
-		gameObject.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

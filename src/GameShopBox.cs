@@ -135,7 +135,7 @@ public class GameShopBox : MonoBehaviour
     {
         // The box always starts at hidePos (y 800), so each entry slides down to the origin.
         transform.localPosition = hidePos;
-        if (QualitySetting.IsHighQuality == true)
+        if (QualitySetting.IsHighQuality)
         {
             // playTime is shared with the black backdrop fade, so changing it here also changes
             // the timing Show and Hide pass to BlackBGControl.

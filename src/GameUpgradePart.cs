@@ -184,8 +184,7 @@ public class GameUpgradePart : MonoBehaviour
             // newest step flashes.
             if (frontParent.GetChild(i).GetComponent<FlashEffect>())
             {
-                Object destroyObj = frontParent.GetChild(i).GetComponent<FlashEffect>();
-                Destroy(destroyObj);
+                Destroy(frontParent.GetChild(i).GetComponent<FlashEffect>());
                 frontParent.GetChild(i).GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 1f);
             }
         }

@@ -20,7 +20,7 @@ public class HitScreenEffect : MonoBehaviour {
     {
         // This ignores new hits while one is playing; isShowing is cleared only at the end of the
         // coroutine.
-        if (isShowing == true)
+        if (isShowing)
         {
             return;
         }

@@ -13,42 +13,42 @@ public class IData
 
     protected void InitData(String fileName)
     {
-        DataTable = new Hashtable(); ;
+        DataTable = new Hashtable();
         UnityEngine.TextAsset textasset = (UnityEngine.TextAsset)UnityEngine.Resources.Load(fileName, typeof(UnityEngine.TextAsset));
 
         // Splits on '\r' only. With CRLF line endings, every later line keeps a leading '\n'. The
         // id Trim below and the blank-row check handle this.
-        String[] linestring1 = textasset.text.Split('\r');
+        String[] lines = textasset.text.Split('\r');
 
-        String[][] linestring2 = new String[linestring1.Length][];
+        String[][] cells = new String[lines.Length][];
 
-        for (int i = 0; i < linestring1.Length; ++i)
+        for (int i = 0; i < lines.Length; ++i)
         {
             // This is a plain comma split, so cells cannot hold commas or quoting.
-            linestring2[i] = linestring1[i].Split(',');
+            cells[i] = lines[i].Split(',');
         }
         
-        int row = linestring2.Length;
+        int row = cells.Length;
         // The header sets the column count. A shorter data row throws, and extra cells are
         // ignored.
-        int column = linestring2[0].Length;
+        int column = cells[0].Length;
         DataRow = row - 1;
         for (int i = 1; i < row; ++i)
         {
             // A blank row is skipped and is not counted in DataRow.
-            if (linestring2[i][0] == "\n" || linestring2[i][0] == String.Empty)
+            if (cells[i][0] == "\n" || cells[i][0] == String.Empty)
             {
                 --DataRow;
             }
             else
             {
-                String id = linestring2[i][0].Trim();
+                String id = cells[i][0].Trim();
 
                 for (int j = 1; j < column; ++j)
                 {
                     // The key is the header name, then "_", then the id. A duplicate id makes
                     // Hashtable.Add throw.
-                    DataTable.Add(linestring2[0][j] + "_" + id, linestring2[i][j]);
+                    DataTable.Add(cells[0][j] + "_" + id, cells[i][j]);
                 }
             }
         }

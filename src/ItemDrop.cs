@@ -30,17 +30,17 @@ public class ItemDrop : MonoBehaviour
 
         // Projects the world point to screen pixels, then back through the interface camera so the
         // item appears over the same spot.
-        Vector3 v = sceneCamera.WorldToScreenPoint(pos);
-        Vector3 v2 = uiCarema.ScreenToWorldPoint(v);
+        Vector3 screenPos = sceneCamera.WorldToScreenPoint(pos);
+        Vector3 uiPos = uiCarema.ScreenToWorldPoint(screenPos);
         string itemType = GetItemTypeNameByType(type);
         // A type with no prefab name gives an empty string here.
-        Transform _item = itemPool.Spawn(itemType, transform);
+        Transform item = itemPool.Spawn(itemType, transform);
         // Depth is flattened to zero and the item lifted 30 units; e.g. (10,20,5) becomes
         // (10,50,0).
-        v2 = new Vector3(v2.x, v2.y, 0) + Vector3.up * 30;
-        _item.localPosition = v2;
+        uiPos = new Vector3(uiPos.x, uiPos.y, 0) + Vector3.up * 30;
+        item.localPosition = uiPos;
 
-        return _item;
+        return item;
     }
 
     /// <summary>

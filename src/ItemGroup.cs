@@ -132,8 +132,7 @@ public class ItemGroup : MonoBehaviour
         foreach (var itemUnit in itemUnitTypeIds)
         {
             itemUnitContent = ItemUnitTypeData.Instance.GetRandomItemUnit(itemUnit, out itemUnitLength);
-            string[] itemArray;
-            itemArray = ConvertTool.StringToAnyTypeArray<string>(itemUnitContent, '|');
+            string[] itemArray = ConvertTool.StringToAnyTypeArray<string>(itemUnitContent, '|');
             for (int i = 0; i < itemArray.Length; i++)
             {
                 string[] itemInfo = itemArray[i].Split('^');

@@ -45,8 +45,8 @@ public class ItemGroupData : IData
     {
         // Reads the count from the first row of the id's hundred block. For example, 237 - 37 + 1
         // = 201.
-        int Id2 = Id - Id % 100 + 1;
-        return int.Parse(GetProperty("DifficultyTypeCount", Id2));
+        int firstId = Id - Id % 100 + 1;
+        return int.Parse(GetProperty("DifficultyTypeCount", firstId));
     }
 
     public int[] GetItemUnitTypeIds(int Id)

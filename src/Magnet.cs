@@ -7,13 +7,6 @@ public class Magnet : PropsBase
 
     public ParticleSystem particle;
 
-    public Magnet()
-        : base()
-    {
-
-    }
-
-
     public override void GetItem()
     {
         // Magnet time is the base time scaled by the bonus factor.

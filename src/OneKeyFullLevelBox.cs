@@ -109,6 +109,6 @@ public class OneKeyFullLevelBox : MonoBehaviour
 
     void HideCall()
     {
-        this.gameObject.gameObject.SetActive(false);
+        this.gameObject.SetActive(false);
     }
 }

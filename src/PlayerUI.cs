@@ -120,7 +120,7 @@ public class PlayerUI : MonoBehaviour
 			else
 			{
 				GameData.Instance.IsPause = true;
-				GameGiftBox.Instance.Show((PlayerData.ItemType)(int)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(7)),true);
+				GameGiftBox.Instance.Show((PlayerData.ItemType)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(7)),true);
 				click_type = PlayerData.ItemType.Magnet;
 				return;
 			}
@@ -212,7 +212,7 @@ public class PlayerUI : MonoBehaviour
 			else
 			{
 				GameData.Instance.IsPause = true;
-				GameGiftBox.Instance.Show((PlayerData.ItemType)(int)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(6)),true);
+				GameGiftBox.Instance.Show((PlayerData.ItemType)System.Enum.Parse(typeof(PlayerData.ItemType), BuySkillData.Instance.GetBuyType(6)),true);
 				click_type = PlayerData.ItemType.MustKill;
 				return;
 			}			

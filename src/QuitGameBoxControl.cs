@@ -47,7 +47,7 @@ public class QuitGameBoxControl : UIBoxBase {
 
     private void HideCall()
     {
-        gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     private void CancleQuitOnClick() {

@@ -83,7 +83,7 @@ public class ShopItem : MonoBehaviour {
                 return;
             }
         }
-        cost = cost;
+        this.cost = cost;
         BuyButtonText.text = cost + "元";
     }
     

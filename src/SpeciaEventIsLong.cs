@@ -6,12 +6,6 @@ using UnityEngine;
 public class SpeciaEventIsLong : PropsBase
 {
 
-    public SpeciaEventIsLong()
-        : base()
-    {
-        
-    }
-
     public override void GetItem()
     {
         

@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class SpeciaEventLeave : PropsBase 
 {
-	public SpeciaEventLeave():base()
-	{
-	}
-
-
     public override void GetItem()
     {
 

@@ -2,12 +2,6 @@ using UnityEngine;
 
 public class SpeciaEvents : PropsBase 
 {
-    public SpeciaEvents()
-        : base()
-    {
-        
-    }
-
     /// <summary>
     /// Pickup only shows the special-event text for this item's type.
     /// </summary>

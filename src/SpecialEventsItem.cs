@@ -58,7 +58,7 @@ public class SpecialEventsItem : MonoBehaviour
 		StopCoroutine (huxiEffect);
 		HOTween.Kill (eventText);
 		eventText.Size = originSize;
-		HOTween.To (transform, 0.5f, new TweenParms ().Prop ("localPosition", new Vector3 (0, 500, 0)).Ease (EaseType.EaseOutBounce));
+		HOTween.To (transform, 0.5f, new TweenParms ().Prop ("localPosition", hidePosition).Ease (EaseType.EaseOutBounce));
 		yield return new WaitForSeconds (0.5f);
 
 		TipPoolManager.Instance.TipObjPool.Despawn (transform);
