@@ -3,7 +3,7 @@ using Xunit;
 public class AnalyticsTests
 {
     /// <summary>
-    /// Job 17: each record call reaches the phone's Java side with its arguments.
+    /// Each record call reaches the phone's Java side with its arguments.
     /// </summary>
     [Fact]
     public void RecordCallsReachTheJavaBridge()

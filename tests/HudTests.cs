@@ -5,7 +5,7 @@ using static Run;
 public class HudTests
 {
     /// <summary>
-    /// Job 5: hearts, energy bar and score follow GameData; a hit pulses the hurt overlay more
+    /// Hearts, energy bar and score follow GameData; a hit pulses the hurt overlay more
     /// than once.
     /// </summary>
     [Fact]
@@ -122,7 +122,7 @@ public class HudTests
     }
 
     /// <summary>
-    /// Job 6: an owned prop is used and its count drops, with none it is bought with jewels, with
+    /// An owned prop is used and its count drops, with none it is bought with jewels, with
     /// too few jewels the run pauses and the gift box opens, and closing it lets the run go on;
     /// a paid pack (a test's own success) buys the prop after all.
     /// </summary>

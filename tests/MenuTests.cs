@@ -10,7 +10,7 @@ public class MenuTests
     }
 
     /// <summary>
-    /// Job 8 in the menu: the money bar shows the saved counts, rolls on a change, and its add
+    /// In the menu: the money bar shows the saved counts, rolls on a change, and its add
     /// buttons offer the gift pack or, with the switch off, open the shop.
     /// </summary>
     [Fact]
@@ -34,7 +34,7 @@ public class MenuTests
     }
 
     /// <summary>
-    /// Job 10: the hero box shows ModelInfo for a hero not owned (summon and its price), one that
+    /// The hero box shows ModelInfo for a hero not owned (summon and its price), one that
     /// can be upgraded (levels left) and one at max level; a summon with enough coins owns the
     /// hero (saved), with too few it opens the gift box; upgrading opens the upgrade part.
     /// </summary>
@@ -102,7 +102,7 @@ public class MenuTests
     }
 
     /// <summary>
-    /// Job 11: the level box shows LevelData's target, drops and star awards, a GetButton only
+    /// The level box shows LevelData's target, drops and star awards, a GetButton only
     /// up to the saved stars; its start button records the level and opens PlayGameScene.
     /// </summary>
     [Fact]
@@ -130,7 +130,7 @@ public class MenuTests
     }
 
     /// <summary>
-    /// Jobs 12 and 16 in the menu: the back key at the root slides the quit box in, the back key
+    /// In the menu: the back key at the root slides the quit box in, the back key
     /// or cancel closes it, and sure saves and quits; on the BaiDu channel the box never shows:
     /// the game saves and the SDK takes the exit at once.
     /// </summary>

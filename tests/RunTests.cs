@@ -11,7 +11,7 @@ public class RunTests
     }
 
     /// <summary>
-    /// Job 3: the start lays the road and level 1's first group with its items; leaving a group
+    /// The start lays the road and level 1's first group with its items; leaving a group
     /// takes it back to the pool and lays the next.
     /// </summary>
     [Fact]
@@ -98,7 +98,7 @@ public class RunTests
     }
 
     /// <summary>
-    /// Job 4: a coin adds CoinMultiple, a magnet pulls coins in, an obstacle takes a heart and
+    /// A coin adds CoinMultiple, a magnet pulls coins in, an obstacle takes a heart and
     /// flashes HurtEffect, a moving car drives once near, and a special event speeds the run up
     /// by 10 until its leave item.
     /// </summary>

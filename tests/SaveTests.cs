@@ -13,7 +13,7 @@ public class SaveTests
     }
 
     /// <summary>
-    /// Job 2: counts, models, levels and pack states last to the next start once saved.
+    /// Counts, models, levels and pack states last to the next start once saved.
     /// </summary>
     [Fact]
     public void SavedStateSurvivesAFreshLoad()

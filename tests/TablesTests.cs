@@ -5,7 +5,7 @@ using Xunit;
 public class TablesTests
 {
     /// <summary>
-    /// Job 1: every table class reads its table, blank last line and CRLF included.
+    /// Every table class reads its table, blank last line and CRLF included.
     /// </summary>
     [Fact]
     public void EveryTableClassReadsItsTable()

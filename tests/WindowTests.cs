@@ -5,7 +5,7 @@ using static Run;
 public class WindowTests
 {
     /// <summary>
-    /// Job 7: the shop lists ShopData's six packs; a buy opens the SureBox, and the pay ends
+    /// The shop lists ShopData's six packs; a buy opens the SureBox, and the pay ends
     /// unpaid with nothing granted. A test's own success grants the buy and the gift counts.
     /// </summary>
     [Fact]
@@ -34,7 +34,7 @@ public class WindowTests
     }
 
     /// <summary>
-    /// Job 8 in the run: the money bar shows the counts and rolls to a new one; its add button
+    /// In the run: the money bar shows the counts and rolls to a new one; its add button
     /// offers the gift pack, or opens the shop when the gift-pay switch is off.
     /// </summary>
     [Fact]
@@ -60,7 +60,7 @@ public class WindowTests
     }
 
     /// <summary>
-    /// Job 9: the hero box shows the model and the upgrade part; enough coins upgrade (saved),
+    /// The hero box shows the model and the upgrade part; enough coins upgrade (saved),
     /// too few open the gift box; the max level shows its mark; the one-key box opens with the
     /// button text.
     /// </summary>
@@ -100,9 +100,9 @@ public class WindowTests
     }
 
     /// <summary>
-    /// Job 14: on level 2 the level pack is free: it counts down 3-2-1 and pauses, taking it
+    /// On level 2 the level pack is free: it counts down 3-2-1 and pauses, taking it
     /// grants its awards (saved) with the back key off during the effect, then the resume
-    /// countdown lets the run go on (job 13).
+    /// countdown lets the run go on.
     /// </summary>
     [Fact]
     public void FreeLevelPackGrantsItsAwardsThenResumes()
@@ -201,7 +201,7 @@ public class WindowTests
     }
 
     /// <summary>
-    /// Job 15: a won level records the stars its coins reached; once the end-of-level pack is
+    /// A won level records the stars its coins reached; once the end-of-level pack is
     /// done (none on level 2), only a newly reached star's award shows, and its get button adds
     /// the awards to the save and lists them. MiZhang's popup lists its five.
     /// </summary>
@@ -237,7 +237,7 @@ public class WindowTests
     }
 
     /// <summary>
-    /// Job 16 in the run: the back key pauses the run, goes on from the pause box, closes the
+    /// In the run: the back key pauses the run, goes on from the pause box, closes the
     /// showing window, and does nothing while it is turned off.
     /// </summary>
     [Fact]
