@@ -20,7 +20,7 @@ public class GameModelBox : MonoBehaviour
 	float randomDeltaTime = 6;
 	public void Init()
 	{
-		GameModelBox.Instance = this;
+		Instance = this;
 		selectModelId = PlayerData.Instance.GetSelectedModel ();
 		//创建模型
 		SpawnPool modelPool = PoolManager.Pools["ModelPool"];
@@ -89,7 +89,7 @@ public class GameModelBox : MonoBehaviour
 			playTime = 0.3f;
 			HOTween.To(upgradePart.transform,playTime,new TweenParms().Prop("localPosition",Vector3.zero).UpdateType(UpdateType.TimeScaleIndependentUpdate));
 		}
-		GameMoneyBox.Instance.Show(new GameMoneyBox.BackOnClickHandler(Hide));
+		GameMoneyBox.Instance.Show(Hide);
 		GameEventLayerController.Instance.SetEventLayer (GameEventLayerController.EventLayer.ThirdDialog);
 		PlayModelAnim ();
 		// StretchToFit is set while this panel is open; Hide sets it back to FitVisible.

@@ -22,7 +22,7 @@ public class GameMoneyBox : MonoBehaviour
 
 	public void Init()
 	{
-		GameMoneyBox.Instance = this;
+		Instance = this;
 	}
 
 	public void Show(BackOnClickHandler backOnClick)
@@ -92,14 +92,14 @@ public class GameMoneyBox : MonoBehaviour
 		
 		// Subscribed while enabled and removed in OnDisable so a hidden bar does not react to
 		// changes.
-		PlayerData.Instance.CoinChangeEvent += new PlayerData.PlayerDataChangeHandler<int> (ChangeGolden);
-		PlayerData.Instance.JewelChangeEvent += new PlayerData.PlayerDataChangeHandler<int> (ChangeJewel);
+		PlayerData.Instance.CoinChangeEvent += ChangeGolden;
+		PlayerData.Instance.JewelChangeEvent += ChangeJewel;
 	}
 
 	void OnDisable()
 	{
-		PlayerData.Instance.CoinChangeEvent -= new PlayerData.PlayerDataChangeHandler<int> (ChangeGolden);
-		PlayerData.Instance.JewelChangeEvent -= new PlayerData.PlayerDataChangeHandler<int> (ChangeJewel);
+		PlayerData.Instance.CoinChangeEvent -= ChangeGolden;
+		PlayerData.Instance.JewelChangeEvent -= ChangeJewel;
 	}
 
 	void ChangeGolden(int golden)

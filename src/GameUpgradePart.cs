@@ -64,7 +64,7 @@ public class GameUpgradePart : MonoBehaviour
 
         modelId = id;
         level = IDTool.GetLevel(modelId);
-        ManJiPercent = PlayerData.Instance.GetManJiPercent(modelId/100);
+        ManJiPercent = PlayerData.Instance.GetManJiPercent(IDTool.GetModelKind(modelId));
         maxLevel = ModelData.Instance.GetMaxLevel(modelId);
 
         // Only below max level are the next-level rows (modelId + 1) read, so the max-level branch
