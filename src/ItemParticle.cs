@@ -10,14 +10,14 @@ public class ItemParticle : MonoBehaviour
     private PathologicalGames.SpawnPool TipObjPool;
 
     // 元素类型
-    private TipType ItemType;
+    private TipType tipType;
 
     // 元素数量
     private int ItemNum;
 
     public void PlayParticle(TipType type, int num,PathologicalGames.SpawnPool tipsPool)
     {
-        this.ItemType = type;
+        this.tipType = type;
         this.ItemNum = num;
         this.TipObjPool = tipsPool;
 
@@ -30,7 +30,7 @@ public class ItemParticle : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
 
         TipTran = TipObjPool.Spawn("TipItem");
-        TipTran.GetComponent<TipItemData>().Show(ItemType, ItemNum, new Vector3(0, 120, 0));
+        TipTran.GetComponent<TipItemData>().Show(tipType, ItemNum, new Vector3(0, 120, 0));
 
         yield return new WaitForSeconds(1.3f);
         // Only this particle is recycled; the spawned tip is left to its own pool handling.
